@@ -202,7 +202,7 @@ namespace BuildingModeller
             rgbTable[KnownColors.CheckBackgroundMouseOver] = Color.FromArgb((int)iCheckBackgroundMouseOver);
             rgbTable[KnownColors.MenuItemBorderMouseOver] = Color.FromArgb((int)iMenuItemBorderMouseOver);
             rgbTable[KnownColors.ToolStripDropDownBackground] = Color.FromArgb((int)iToolStripDropDownBackground);
-            rgbTable[KnownColors.MenuBorder] = Color.FromArgb((int)iMenuItemBorder);
+            rgbTable[KnownColors.MenuBorder] = Color.FromArgb((int)iMenuBorder);
 
             rgbTable[KnownColors.SeparatorLight] = Color.FromArgb((int)iSeparatorLight);
             rgbTable[KnownColors.ToolStripBorder] = Color.FromArgb((int)iToolStripBorder);
@@ -273,7 +273,7 @@ namespace BuildingModeller
 
 
             //-------------- 	The starting color of the gradient used when the button is pressed.
-            rgbTable[KnownColors.ButtonPressedGradientBegin] = Color.FromArgb((int)iButtonSelectedGradientBegin);
+            rgbTable[KnownColors.ButtonPressedGradientBegin] = Color.FromArgb((int)iButtonPressedGradientBegin);
             // The middle is averaged from the pressed Begin and End parameters.
             rgbTable[KnownColors.ButtonPressedGradientMiddle] = Color.FromArgb(255,
                                 (int)((((int)iButtonPressedGradientBegin & 0x00FF0000) >> 16) + (((int)iButtonPressedGradientEnd & 0x00FF0000) >> 16)) / 2,

@@ -19,6 +19,39 @@ namespace BuildingModeller
     [Serializable]
     public abstract class BMElement : NGroup
     {
+        #region Constants
+        /// <summary>
+        /// Sub-element type codes of the detail view (enumBMSubElementTypes); the names are older
+        /// than the types they now stand for.
+        /// </summary>
+        public const int BM_TYPE_ZONE = 1;
+        public const int BM_TYPE_GEN_EXISTING = 2;
+        public const int BM_TYPE_DIST = 3;
+        public const int BM_TYPE_GENERATION = 4;
+        public const int BM_TYPE_TECHNIQUE = 5;
+        public const int BM_TYPE_VEHICLE_CONSUMPTION = 6;
+        public const int BM_TYPE_FSU = 7;
+
+        /// <summary>
+        /// Results of Connectable: 0 refuses the pair, a positive value lets the connection run
+        /// from this element to the other, a negative one from the other element to this one.
+        /// </summary>
+        public const int NOT_CONNECTABLE = 0;
+        public const int CONNECTABLE_NO_MESSAGE = 1;
+        public const int IS_INPUT = -1;
+
+        /// <summary>
+        /// Element kinds as the host numbers them (enumBMElementTypes).
+        /// </summary>
+        public enum elementTypes
+        {
+            ZONE = 1,
+            DC = 2,
+            GU = 3,
+            TC = 4
+        }
+        #endregion
+
         /// <summary>
         /// Base shape size in model units before scaling; the detail marker is placed from the
         /// height.

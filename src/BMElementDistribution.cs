@@ -18,6 +18,19 @@ namespace BuildingModeller
         private int m_iType;
         #endregion
 
+        #region Distribution types
+        /// <summary>
+        /// Values of Type (enumDistributionType).
+        /// </summary>
+        public const int HEAT_SUPPLY = 0;
+        public const int DHW_SUPPLY = 1;
+        public const int COLD_SUPPLY = 2;
+        public const int AIR_CONDITIONING_COLD_SUPPLY = 3;
+        public const int AIR_CONDITIONING_HEAT_SUPPLY = 4;
+        public const int AIR_CONDITIONING_HEAT_EXTRACT_SUPPLY = 5;
+        public const int HOUSE_COLD = 6;
+        #endregion
+
         #region Constructor
         public BMElementDistribution() : base()
         {

@@ -38,6 +38,19 @@ namespace BuildingModeller
         private string m_strUtilizationProfile;
         private NRectangleShape m_oImgShape;
 
+        #region Conditioning levels
+        /// <summary>
+        /// Levels of StaticConditioning (enumConditioningByStaticSystems) and ACConditioning
+        /// (enumAirConditioning). NONE_DEFINED is level 1 in both: a static level of 1 counts as
+        /// heated, and an AC level of 1 (simple ventilation) takes the heat-recovery air supply.
+        /// </summary>
+        public const int NONE_DEFINED = 1;
+        public const int COOL_ONLY = 2;
+        public const int HEAT_COOL = 3;
+        public const int AC_ONLY = 2;
+        public const int AC_AND_MIXED = 3;
+        #endregion
+
         public BMElementZone()
         {
             this.InitShape( 1.0f );

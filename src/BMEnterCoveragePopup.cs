@@ -213,8 +213,8 @@ namespace BuildingModeller
             if (m_bChanged)
             {
                 DialogResult oRes = BMMessageBox.Show("Building Modeller",
-                    BMStaticMethods.GetLanguageString("MBEnterCoverageHeader"),
-                    BMStaticMethods.GetLanguageString("MBEnterCoverageText"),
+                    BMStaticMethods.GetLanguageString("MBEnterCoveragePopupHeader"),
+                    BMStaticMethods.GetLanguageString("MBEnterCoveragePopupText"),
                     MessageBoxButtons.YesNo);
                 if (oRes == DialogResult.Yes)
                 {

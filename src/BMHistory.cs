@@ -40,6 +40,33 @@ namespace BuildingModeller
 	}
 	
 	/// <summary>
+	/// One undo step: the BMTransactionItem entries recorded between StartTransaction and
+	/// CommitTransaction, undone together. Type names the action and decides how it is undone.
+	/// </summary>
+	internal class BMTransaction : System.Collections.ArrayList
+	{
+		private string m_strType;
+		
+		#region Constructor & Destructor
+		
+		public BMTransaction(string strType)
+		{
+			m_strType = strType;
+		}
+		
+		#endregion
+		
+		#region Properties
+		
+		public string Type
+		{
+			get { return m_strType; }
+		}
+		#endregion
+		
+	}
+	
+	/// <summary>
 	/// Snapshot of an element's conditioning settings, stored as an undo value.
 	/// </summary>
 	internal class BMConditioningData

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using Nevron.Diagram;
 using Nevron.Diagram.WinForm;
+using Nevron.GraphicsCore;
 using RemObjects.Hydra;
 
 namespace BuildingModeller

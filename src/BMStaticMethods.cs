@@ -32,6 +32,53 @@ namespace BuildingModeller
         internal static bool bInit = false;
         #endregion
 
+        #region Constants
+        /// <summary>
+        /// Types passed to the host's CreateDC, CreateGU and CreateTC (enumDistributionType,
+        /// enumGenerationType, enumTechnicType).
+        /// </summary>
+        internal const int DIST_HEAT = 0;
+        internal const int DIST_DHW = 1;
+        internal const int DIST_COLD = 2;
+        internal const int DIST_AIR = 3;
+        internal const int DIST_AIR_HEAT = 4;
+        internal const int DIST_RV = 5;
+        internal const int DIST_RESIDENTIAL_COLD = 6;
+
+        internal const int GEN_HEAT = 0;
+        internal const int GEN_DHW = 1;
+        internal const int GEN_COLD = 2;
+        internal const int GEN_AC = 3;
+        internal const int GEN_RV = 4;
+        internal const int GEN_WIND = 5;
+        internal const int GEN_PV = 6;
+
+        internal const int TECH_COIL_COOL = 0;
+        internal const int TECH_COIL_HEAT = 1;
+        internal const int TECH_COOLING_MACHINE = 2;
+        internal const int TECH_RV = 3;
+
+        /// <summary>
+        /// Master type of the element masters in the libraries (enumMasterType.NewBMElement).
+        /// </summary>
+        internal const int LIBRARY_TEMPLATE = 3;
+
+        /// <summary>
+        /// Static and AC conditioning of a new zone: heated, not air-conditioned, as the host is
+        /// asked for it when a zone master is dropped.
+        /// </summary>
+        internal const int ZONE_AREA = 1;
+        internal const int LOAD_CONSTANT_TEMPERATURE = 0;
+
+        /// <summary>
+        /// Modes that hide the custom template library and the RV masters: Edit (1) and
+        /// EditVariant (5), the modes whose context menus hide the RV items. The simple mode, in
+        /// which the add-zone item is hidden as well, also hides the zone master.
+        /// </summary>
+        internal const int MODE_SIMPLE = 1;
+        internal const int MODE_ADVANCED = 5;
+        #endregion
+
         #region Language-Methods
         #region Internal
 

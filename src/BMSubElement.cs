@@ -22,6 +22,22 @@ namespace BuildingModeller
 
 		private NRectangleShape m_oImgShape;
 
+        #region Sub-element types
+        /// <summary>
+        /// Values of Type (enumBMSubElementTypes), as passed to the host's CreateSubElement.
+        /// </summary>
+        public enum BMSubElementType
+        {
+            HEATSTORE = 1,
+            HEATGEN = 2,
+            COLDGEN = 3,
+            PRIMARY = 4,
+            RECOOLING = 5,
+            DHWGEN = 6,
+            DHWSTORE = 7
+        }
+        #endregion
+
 
         public BMSubElement()
 		{

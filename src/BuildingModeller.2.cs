@@ -518,8 +518,8 @@ namespace BuildingModeller
                     filterDCColdComboBox.SelectedIndex = 0;
                 }
                 filterVentilationLabel.Text = BMStaticMethods.GetLanguageString("filterVentilationText");
-                filterDCColdLabel.Text = BMStaticMethods.GetLanguageString("filterGUCold");
-                filterGUColdLabel.Text = BMStaticMethods.GetLanguageString("filterDCCold");
+                filterDCColdLabel.Text = BMStaticMethods.GetLanguageString("filterDCCold");
+                filterGUColdLabel.Text = BMStaticMethods.GetLanguageString("filterGUCold");
                 filterHeatLabel.Text = BMStaticMethods.GetLanguageString("filterHeatText");
                 filterSolarLabel.Text = BMStaticMethods.GetLanguageString("filterSolarText");
                 filterEmissionLabel.Text = BMStaticMethods.GetLanguageString("filterEmissionText");

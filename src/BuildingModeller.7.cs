@@ -255,7 +255,6 @@ namespace BuildingModeller
 					this.contextMenuElementChangeStaticConditioningItem.Visible = true;
 					this.contextMenuElementDHWGotoItem.Visible = true;
 					this.contextMenuElementDetailViewItem.Visible = false;
-					this.contextMenuElementACConditioningComboBox.SelectedIndex = ((BMElementZone)oShape).ACConditioning;
 					this.contextMenuElementStaticConditioningComboBox.SelectedIndex = ((BMElementZone)oShape).StaticConditioning;
 					this.contextMenuElementDeleteItem.Text = BMStaticMethods.GetLanguageString("contextMenuElementDeleteItem_zone");
 					if(this.m_iMode == (int)BMClientMode.MODE_DEMANDS_HEAT)
@@ -278,6 +277,7 @@ namespace BuildingModeller
 						if(iACCS == 3)
 							this.contextMenuElementACConditioningComboBox.Items.Add(BMStaticMethods.GetLanguageString("contextMenuElementACConditioningComboBox_3"));
 					}
+					this.contextMenuElementACConditioningComboBox.SelectedIndex = ((BMElementZone)oShape).ACConditioning;
 
 				}
 				else if(oShape.GetType() == typeof(BMElementDistribution))
@@ -414,7 +414,7 @@ namespace BuildingModeller
 				{
 					if(oToElement.GetType() == typeof(BMElementGeneration))
 					{
-						strName = oFromElement.ElementName;
+						strName = oToElement.ElementName;
 					}
 					else
 					{

@@ -669,6 +669,7 @@ namespace BuildingModeller
 			{
 				oConnection.RemoveView(iIndex);
 			}
+			m_oVariant.RemoveView(iIndex);
 			
         	// The diagram view is one shared control that moves between tab pages, so it is taken
         	// off the page before the page is removed and then added to the page selected

@@ -852,7 +852,7 @@ namespace BuildingModeller
             foreach (NLayer currLayer in oV.Layers)
                 BMStaticMethods.RemoveElementFromLayer(currLayer, strElementId);
 
-            return false;
+            return true;
         }
 
         public bool ClientConnectBMElements(string strVariantId, string strFromId,

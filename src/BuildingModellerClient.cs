@@ -40,6 +40,7 @@ namespace BuildingModeller
 			}
 	
 			// The page is added back at the end of the tab list, not at its former index.
+			m_oVariant.AddView(oPage.Text);
 			xtraTabControl1.TabPages.Add(oPage);
 		}
 
@@ -185,7 +186,7 @@ namespace BuildingModeller
 					if(oSub == null)
 						throw new Exception("UndoDragExisting: Element doesn't exist");
 
-					HostRaiseDeleteEvents(oSub, true);
+					HostRaiseDeleteEvents(oSub);
 				}
 				else
 				{
@@ -284,11 +285,11 @@ namespace BuildingModeller
         private void UndoRemove(BMTransaction oUndo)
         {
             // In the detail view only the first item counts: its generator is taken out of the
-            // heat generator library and put back on the detail layer. If no library entry
+            // hot water generator library and put back on the detail layer. If no library entry
             // matches, nothing is done.
             if (view.Document == m_oDetailView)
             {
-                foreach (BMMaster oMaster in ((NDocument)m_oLibGrpHeatGen.Document).Children(null))
+                foreach (BMMaster oMaster in ((NDocument)m_oLibGrpDHWGen.Document).Children(null))
                 {
                     BMTransactionItem oItem = oUndo[0] as BMTransactionItem;
                     // The library holds the master instance itself, so it is moved back rather
@@ -298,7 +299,7 @@ namespace BuildingModeller
                         // Get the master element (not a reference)
                         BMElement oGenerator = oMaster.BMElement;
                         // Remove the master from the collection 
-                        m_oLibGrpHeatGen.Document.RemoveChild(oMaster);
+                        m_oLibGrpDHWGen.Document.RemoveChild(oMaster);
                         // Re-add it to the layer
                         m_oDetailView.ActiveLayer.AddChild(oGenerator);
                         UIPerformDetailViewLayout();

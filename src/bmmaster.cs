@@ -28,6 +28,25 @@ namespace BuildingModeller
 
         private System.Drawing.Image m_oImg;
 
+        #region Master types
+        /// <summary>
+        /// Master type of the sub-element palette entries (enumMasterType.NewBMSubElement).
+        /// </summary>
+        public enum BMMasterType
+        {
+            COMPOUND = 4
+        }
+
+        /// <summary>
+        /// Master type of the templates that offer the library context menu (custom templates,
+        /// enumMasterType.CustomTemplate). MasterType is an int, so this is a constant.
+        /// </summary>
+        public static class MasterTypeMask
+        {
+            public const int Building = 1;
+        }
+        #endregion
+
         public BMMaster()
         {
 

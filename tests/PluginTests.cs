@@ -1,0 +1,63 @@
+using System;
+using System.Windows.Forms;
+using System.Xml;
+using Xunit;
+
+namespace BuildingModeller.Tests
+{
+    /// <summary>
+    /// Starts the real plug-in in a Form, as the host does, with a new model "V1" in edit mode.
+    /// </summary>
+    public class PluginFixture : IDisposable
+    {
+        internal readonly Form Form = new Form();
+        internal readonly global::BuildingModeller.BuildingModeller Plugin = new global::BuildingModeller.BuildingModeller();
+        internal readonly RecordingHost Host = new RecordingHost();
+
+        public PluginFixture()
+        {
+            Plugin.Dock = DockStyle.Fill;
+            Form.Size = new System.Drawing.Size(1000, 700);
+            Form.Controls.Add(Plugin);
+            Form.Show();
+            Host.Client = Plugin;
+            Plugin.ClientSetBMHost(Host);
+            Plugin.ClientInitNewBM("V1", "Variant 1");
+            Plugin.ClientEndInitNewBM();
+            Plugin.ClientSetMode(4);
+        }
+
+        internal IBuildingModeller Client
+        {
+            get { return Plugin; }
+        }
+
+        /// <summary>The plug-in's private field of that name, for what only the screen shows.</summary>
+        internal T Field<T>(string strName) where T : class
+        {
+            return typeof(global::BuildingModeller.BuildingModeller).GetField(strName,
+                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Plugin) as T;
+        }
+
+        public void Dispose()
+        {
+            Form.Dispose();
+        }
+    }
+
+    public class ModelTests
+    {
+        [Fact]
+        public void NewModelWithOneZoneIsSavedWithThatZone()
+        {
+            using (PluginFixture f = new PluginFixture())
+            {
+                Assert.True(f.Client.ClientAddBMElementZone(1, 0, "", false, "V1", "Z1", "Office", "", false));
+
+                XmlDocument oDoc = new XmlDocument();
+                oDoc.LoadXml(f.Client.ClientSaveToXml());
+                Assert.NotNull(oDoc.SelectSingleNode("//variant[@bmid='V1']//element[@bmid='Z1']"));
+            }
+        }
+    }
+}
