@@ -141,6 +141,7 @@ namespace BuildingModeller
             NShape oButton = oFactory.CreateShape(Nevron.Diagram.Shapes.NBrainstormingFactoryShape.QuickTipLabel);
             oButton.RouteObstacleType = RouteObstacleType.Disabled;
             oButton.Style.InteractivityStyle = new NInteractivityStyle("Edit Element");
+            oButton.Name = "Notepad";
 
             // Index 2, the edit marker, to the left of the top edge.
             Shapes.AddChild(oButton);
@@ -149,6 +150,7 @@ namespace BuildingModeller
             oButton = oFactory.CreateShape(Nevron.Diagram.Shapes.NBrainstormingFactoryShape.Mindmap4_Subtopic6);
             oButton.RouteObstacleType = RouteObstacleType.Disabled;
             oButton.Style.InteractivityStyle = new NInteractivityStyle("Detailed view");
+            oButton.Name = "Examine";
             
             Shapes.AddChild(oButton);
             // Index 3, the detail marker, kept at the bottom left; at scale 1 it sits at y = 91 -

@@ -37,6 +37,13 @@ namespace BuildingModeller.Tests
                 System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Plugin) as T;
         }
 
+        /// <summary>Calls the plug-in's private method of that name, as its event wiring does.</summary>
+        internal object Call(string strName, params object[] aArgs)
+        {
+            return typeof(global::BuildingModeller.BuildingModeller).GetMethod(strName,
+                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Plugin, aArgs);
+        }
+
         public void Dispose()
         {
             Form.Dispose();
