@@ -568,6 +568,7 @@ namespace BuildingModeller
                 // After the current variant is deleted, the first one in the list becomes current.
                 m_oVariant = m_oVariantList[0] as BMVariant;
                 RemoveVariantFromXml(strBMId);
+                navigationTree.Nodes.Clear();
                 EndInitBM(false);
             }
             else

@@ -666,6 +666,9 @@ namespace Nevron.Diagram
         AutoBoundsMode m_eAutoBoundsMode;
         NSizeF m_oAutoBoundsMinSize;
         NRectangleF m_oBounds;
+        // Written as its type and settings (see GetObjectData): a routing manager holds no
+        // content, and a derived manager of the caller need not be serializable itself.
+        [NonSerialized]
         NRoutingManager m_oRoutingManager;
 
         public NDrawingDocument()
@@ -689,20 +692,33 @@ namespace Nevron.Diagram
             m_oBounds = new NRectangleF(0, 0, 0, 0);
         }
 
-        /// <summary>Restores the fields written by GetObjectData.</summary>
+        /// <summary>
+        /// Restores the fields written by GetObjectData; the routing manager is made anew, of the
+        /// type it had, with its settings.
+        /// </summary>
         protected NDrawingDocument(SerializationInfo info, StreamingContext context)
         {
             NSerializationHelper.ReadFields(this, typeof(NDrawingDocument), info);
             RestoreChildParents();
-            if (m_oRoutingManager != null)
-                m_oRoutingManager.SetOwner(this);
+            Type managerType = Type.GetType(info.GetString(RoutingManagerTypeKey), false) ?? typeof(NRoutingManager);
+            NRoutingManager manager = (NRoutingManager)Activator.CreateInstance(managerType, true);
+            manager.ReadSettings(info);
+            RoutingManager = manager;
         }
 
-        /// <summary>Writes the fields of the library classes (subclass fields are its own).</summary>
+        /// <summary>
+        /// Writes the fields of the library classes (subclass fields are its own), and the type
+        /// and settings of the routing manager.
+        /// </summary>
         public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             NSerializationHelper.WriteFields(this, typeof(NDrawingDocument), info);
+            NRoutingManager manager = m_oRoutingManager ?? new NRoutingManager();
+            info.AddValue(RoutingManagerTypeKey, manager.GetType().AssemblyQualifiedName);
+            manager.WriteSettings(info);
         }
+
+        const string RoutingManagerTypeKey = "Nevron.NDrawingDocument.RoutingManagerType";
 
         public NLayerCollection Layers
         {
@@ -905,6 +921,20 @@ namespace Nevron.Diagram
         internal void SetOwner(NDrawingDocument owner)
         {
             m_oOwner = owner;
+        }
+
+        internal void WriteSettings(SerializationInfo info)
+        {
+            info.AddValue("Nevron.NRoutingManager.MaxAvoidedMeshObstacles", m_iMaxAvoidedMeshObstacles);
+            info.AddValue("Nevron.NRoutingManager.AvoidInvisibleObstacles", m_bAvoidInvisibleObstacles);
+            info.AddValue("Nevron.NRoutingManager.RoutingMeshType", (int)m_eRoutingMeshType);
+        }
+
+        internal void ReadSettings(SerializationInfo info)
+        {
+            m_iMaxAvoidedMeshObstacles = info.GetInt32("Nevron.NRoutingManager.MaxAvoidedMeshObstacles");
+            m_bAvoidInvisibleObstacles = info.GetBoolean("Nevron.NRoutingManager.AvoidInvisibleObstacles");
+            m_eRoutingMeshType = (RoutingMeshType)info.GetInt32("Nevron.NRoutingManager.RoutingMeshType");
         }
 
         /// <summary>The obstacles as the (possibly overridden) GetAllObstacles gives them.</summary>

@@ -461,7 +461,7 @@ namespace Nevron.Diagram
             m_oModelBounds = union;
         }
 
-        /// <summary>The primitives in world coordinates, with the path type of each.</summary>
+        /// <summary>The primitives as new paths in world coordinates (the caller disposes them), with the path type of each.</summary>
         internal IEnumerable<KeyValuePair<GraphicsPath, PathType>> GetWorldPaths()
         {
             foreach (INNode node in m_oPrimitives.ChildNodes)
