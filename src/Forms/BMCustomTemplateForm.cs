@@ -2,6 +2,9 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
+using Nevron.Diagram;
+using Nevron.Diagram.Extensions;
+using Nevron.Diagram.WinForm;
 
 namespace BuildingModeller.Forms
 {
@@ -172,30 +175,64 @@ namespace BuildingModeller.Forms
 		}
 
 		/// <summary>
-		/// The dialog has no access to the drawing, so the preview is a plain card with the
-		/// template's name in bold and its description below.
+		/// The preview shows the selected elements as they are drawn: copies of them are put on a
+		/// document of their own and rendered, scaled into the preview size. The dialog is opened by
+		/// the plug-in whose drawing holds the selection, so that drawing is looked up among the open
+		/// windows.
 		/// </summary>
-		private System.Drawing.Image CreatePreview(string strName, string strDescription)
+		private System.Drawing.Image CreatePreview()
 		{
 			Bitmap oBmp = new Bitmap(m_iPreviewWidth, m_iPreviewHeight);
 			Graphics g = Graphics.FromImage(oBmp);
-			Font oFont = new Font("Tahoma", 7F, System.Drawing.FontStyle.Bold);
-
 			g.Clear(Color.White);
-			g.DrawRectangle(Pens.Gray, 0, 0, m_iPreviewWidth - 1, m_iPreviewHeight - 1);
-			g.DrawString(strName, oFont, Brushes.Black, new RectangleF(3, 3, m_iPreviewWidth - 6, 24));
-			g.DrawString(strDescription, this.Font, Brushes.DimGray, new RectangleF(3, 27, m_iPreviewWidth - 6, m_iPreviewHeight - 30));
 
-			oFont.Dispose();
+			NDrawingView oView = null;
+			foreach (Form oForm in Application.OpenForms)
+			{
+				if (oView == null)
+					oView = FindSelectionView(oForm);
+			}
+			if (oView != null)
+			{
+				NDrawingDocument oDocument = new NDrawingDocument();
+				foreach (BMElement oElement in oView.Selection.Nodes.Filter(BMFilters.FilterBMElement))
+				{
+					oDocument.ActiveLayer.AddChild((BMElement)oElement.Clone());
+				}
+				Bitmap oShot = new NImageExporter(oDocument).RenderToBitmap();
+				// Scaled to fit, keeping the aspect ratio.
+				float fScale = Math.Min((float)m_iPreviewWidth / oShot.Width, (float)m_iPreviewHeight / oShot.Height);
+				g.DrawImage(oShot, (m_iPreviewWidth - oShot.Width * fScale) / 2, (m_iPreviewHeight - oShot.Height * fScale) / 2, oShot.Width * fScale, oShot.Height * fScale);
+				oShot.Dispose();
+			}
+			g.DrawRectangle(Pens.Gray, 0, 0, m_iPreviewWidth - 1, m_iPreviewHeight - 1);
+
 			g.Dispose();
 			return oBmp;
+		}
+
+		/// <summary>
+		/// Depth first search for a drawing view that has a selection.
+		/// </summary>
+		private static NDrawingView FindSelectionView(Control oParent)
+		{
+			NDrawingView oView = oParent as NDrawingView;
+			if (oView != null && oView.Selection.NodesCount > 0)
+				return oView;
+			foreach (Control oChild in oParent.Controls)
+			{
+				oView = FindSelectionView(oChild);
+				if (oView != null)
+					return oView;
+			}
+			return null;
 		}
 
 		private void btOK_Click(object sender, System.EventArgs e)
 		{
 			if (customTemplateFormClosed != null)
 			{
-				customTemplateFormClosed(this.tbName.Text, this.tbDescription.Text, CreatePreview(this.tbName.Text, this.tbDescription.Text));
+				customTemplateFormClosed(this.tbName.Text, this.tbDescription.Text, CreatePreview());
 			}
 			this.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.Close();

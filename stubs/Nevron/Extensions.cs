@@ -9,6 +9,7 @@ using System.Drawing.Imaging;
 using System.Drawing.Printing;
 using System.IO;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
@@ -96,7 +97,10 @@ namespace Nevron.Serialization
 
 namespace Nevron.Diagram.Extensions
 {
-    /// <summary>Renders a drawing document to an image.</summary>
+    /// <summary>
+    /// Renders a drawing document to an image: the whole drawing (its auto bounds, not a view's
+    /// viewport), one pixel a world unit, on white.
+    /// </summary>
     public class NImageExporter
     {
         readonly NDrawingDocument m_oDocument;
@@ -106,7 +110,6 @@ namespace Nevron.Diagram.Extensions
             m_oDocument = document;
         }
 
-        /// <summary>The whole drawing as a bitmap.</summary>
         public Bitmap RenderToBitmap()
         {
             NRectangleF bounds = m_oDocument.ComputeAutoBounds();
@@ -114,23 +117,121 @@ namespace Nevron.Diagram.Extensions
             int height = Math.Max(1, (int)Math.Ceiling(bounds.Height));
             Bitmap bitmap = new Bitmap(width, height);
             using (Graphics graphics = Graphics.FromImage(bitmap))
+            {
                 graphics.Clear(Color.White);
+                graphics.TranslateTransform(-bounds.X, -bounds.Y);
+                NPainter.PaintDocument(graphics, m_oDocument);
+            }
             return bitmap;
         }
 
+        /// <summary>
+        /// GDI+ has no encoder for Emf, Wmf and Exif (Bitmap.Save would write PNG data under
+        /// those names). Emf and Wmf are therefore written as metafiles holding the rendered
+        /// picture in one StretchDIBits record; Exif, a JPEG stream, is written as JPEG.
+        /// </summary>
         public void SaveToImageFile(string fileName, ImageFormat format)
         {
             using (Bitmap bitmap = RenderToBitmap())
-                bitmap.Save(fileName, format);
+            {
+                if (format.Equals(ImageFormat.Emf) || format.Equals(ImageFormat.Wmf))
+                    WriteMetafile(fileName, bitmap, format.Equals(ImageFormat.Emf));
+                else if (format.Equals(ImageFormat.Exif))
+                    bitmap.Save(fileName, ImageFormat.Jpeg);
+                else
+                    bitmap.Save(fileName, format);
+            }
+        }
+
+        /// <summary>An EMF or a placeable WMF (96 units an inch) drawing bitmap with SRCCOPY.</summary>
+        static void WriteMetafile(string fileName, Bitmap bitmap, bool enhanced)
+        {
+            const int SRCCOPY = 0x00CC0020;
+            int width = bitmap.Width;
+            int height = bitmap.Height;
+
+            // A bottom-up 24-bit DIB: BITMAPINFOHEADER, then the rows from the last one up
+            int stride = (width * 3 + 3) & ~3;
+            byte[] bits = new byte[stride * height];
+            BitmapData data = bitmap.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.ReadOnly, PixelFormat.Format24bppRgb);
+            for (int y = 0; y < height; y++)
+                Marshal.Copy(new IntPtr(data.Scan0.ToInt64() + (long)(height - 1 - y) * data.Stride), bits, y * stride, width * 3);
+            bitmap.UnlockBits(data);
+
+            using (BinaryWriter writer = new BinaryWriter(File.Create(fileName)))
+            {
+                if (enhanced)
+                {
+                    int stretchSize = 80 + 40 + bits.Length;
+                    // EMR_HEADER: bounds in pixels, frame in 0.01 mm, reference device of 96 dpi
+                    writer.Write(1); writer.Write(108);
+                    writer.Write(0); writer.Write(0); writer.Write(width - 1); writer.Write(height - 1);
+                    writer.Write(0); writer.Write(0); writer.Write(width * 2540 / 96); writer.Write(height * 2540 / 96);
+                    writer.Write(0x464D4520); writer.Write(0x10000); writer.Write(108 + stretchSize + 20); writer.Write(3);
+                    writer.Write((short)1); writer.Write((short)0);
+                    writer.Write(0); writer.Write(0); writer.Write(0);
+                    writer.Write(960); writer.Write(960); writer.Write(254); writer.Write(254);
+                    writer.Write(0); writer.Write(0); writer.Write(0);
+                    writer.Write(254000); writer.Write(254000);
+                    // EMR_STRETCHDIBITS
+                    writer.Write(81); writer.Write(stretchSize);
+                    writer.Write(0); writer.Write(0); writer.Write(width - 1); writer.Write(height - 1);
+                    writer.Write(0); writer.Write(0); writer.Write(0); writer.Write(0); writer.Write(width); writer.Write(height);
+                    writer.Write(80); writer.Write(40); writer.Write(120); writer.Write(bits.Length);
+                    writer.Write(0); writer.Write(SRCCOPY); writer.Write(width); writer.Write(height);
+                    WriteDibHeader(writer, width, height, bits.Length);
+                    writer.Write(bits);
+                    // EMR_EOF
+                    writer.Write(14); writer.Write(20); writer.Write(0); writer.Write(16); writer.Write(20);
+                }
+                else
+                {
+                    // Placeable header with its checksum (XOR of its first ten words)
+                    short[] placeable = { unchecked((short)0xCDD7), unchecked((short)0x9AC6), 0, 0, 0, (short)width, (short)height, 96, 0, 0 };
+                    short checksum = 0;
+                    foreach (short word in placeable)
+                    {
+                        writer.Write(word);
+                        checksum ^= word;
+                    }
+                    writer.Write(checksum);
+                    int stretchWords = (28 + 40 + bits.Length) / 2;
+                    // META header: sizes in words
+                    writer.Write((short)1); writer.Write((short)9); writer.Write((short)0x0300);
+                    writer.Write(9 + 5 + 5 + stretchWords + 3); writer.Write((short)0); writer.Write(stretchWords); writer.Write((short)0);
+                    // SETWINDOWORG, SETWINDOWEXT (y before x)
+                    writer.Write(5); writer.Write((short)0x020B); writer.Write((short)0); writer.Write((short)0);
+                    writer.Write(5); writer.Write((short)0x020C); writer.Write((short)height); writer.Write((short)width);
+                    // STRETCHDIB: rop, usage, source h w y x, destination h w y x, DIB
+                    writer.Write(stretchWords); writer.Write((short)0x0F43); writer.Write(SRCCOPY); writer.Write((short)0);
+                    writer.Write((short)height); writer.Write((short)width); writer.Write((short)0); writer.Write((short)0);
+                    writer.Write((short)height); writer.Write((short)width); writer.Write((short)0); writer.Write((short)0);
+                    WriteDibHeader(writer, width, height, bits.Length);
+                    writer.Write(bits);
+                    // EOF
+                    writer.Write(3); writer.Write((short)0);
+                }
+            }
+        }
+
+        static void WriteDibHeader(BinaryWriter writer, int width, int height, int imageSize)
+        {
+            writer.Write(40); writer.Write(width); writer.Write(height);
+            writer.Write((short)1); writer.Write((short)24);
+            writer.Write(0); writer.Write(imageSize);
+            writer.Write(3780); writer.Write(3780); writer.Write(0); writer.Write(0);
         }
     }
 
-    /// <summary>Prints a drawing document on one page or tiled over several.</summary>
+    /// <summary>
+    /// Prints a drawing document on one page (fitted by SinglePageLayout) or tiled at its own
+    /// size over as many pages as it needs. One world unit prints as 1/96 inch.
+    /// </summary>
     public class NPrintManager
     {
         readonly NDrawingDocument m_oDocument;
         CanvasLayout m_eSinglePageLayout = CanvasLayout.Normal;
-        bool m_bPrintOnSinglePage = true;
+        bool m_bPrintOnSinglePage;
         readonly PageSettings m_oPageSettings = new PageSettings();
 
         public NPrintManager(NDrawingDocument document)
@@ -150,12 +251,15 @@ namespace Nevron.Diagram.Extensions
             set { m_bPrintOnSinglePage = value; }
         }
 
-        /// <summary>A print document that reads this manager's settings when it prints.</summary>
+        /// <summary>
+        /// A print document that reads this manager's settings each time it prints. The pages
+        /// come from the printer, so without a valid printer this throws InvalidPrinterException.
+        /// </summary>
         public NPrintDocument CreatePrintDocument()
         {
-            NPrintDocument printDocument = new NPrintDocument(this);
-            printDocument.DefaultPageSettings = (PageSettings)m_oPageSettings.Clone();
-            return printDocument;
+            if (!m_oPageSettings.PrinterSettings.IsValid)
+                throw new InvalidPrinterException(m_oPageSettings.PrinterSettings);
+            return new NPrintDocument(this);
         }
 
         public void ShowPageSetup()
@@ -188,25 +292,87 @@ namespace Nevron.Diagram.Extensions
         #endregion
     }
 
-    /// <summary>The PrintDocument of a print manager.</summary>
+    /// <summary>The PrintDocument of a print manager: one page per tile, or one page.</summary>
     public class NPrintDocument : PrintDocument
     {
+        /// <summary>Print units (1/100 inch) per world unit (1/96 inch).</summary>
+        const float PrintUnitsPerWorldUnit = 100f / 96f;
+
         readonly NPrintManager m_oManager;
+        NRectangleF m_oBounds;
+        bool m_bSinglePage;
+        CanvasLayout m_eLayout;
+        int m_iPage;
 
         internal NPrintDocument(NPrintManager manager)
         {
             m_oManager = manager;
         }
 
-        internal NPrintManager Manager
+        /// <summary>Takes the manager's page settings, settings and the drawing's extent as they are now.</summary>
+        protected override void OnBeginPrint(PrintEventArgs e)
         {
-            get { return m_oManager; }
+            DefaultPageSettings = (PageSettings)m_oManager.PageSettings.Clone();
+            m_oBounds = m_oManager.Document.ComputeAutoBounds();
+            m_bSinglePage = m_oManager.PrintOnSinglePage;
+            m_eLayout = m_oManager.SinglePageLayout;
+            m_iPage = 0;
+            base.OnBeginPrint(e);
         }
 
         protected override void OnPrintPage(PrintPageEventArgs e)
         {
             base.OnPrintPage(e);
-            e.HasMorePages = false;
+
+            RectangleF page = e.MarginBounds;
+            float width = Math.Max(1f, m_oBounds.Width);
+            float height = Math.Max(1f, m_oBounds.Height);
+            float scaleX = PrintUnitsPerWorldUnit;
+            float scaleY = PrintUnitsPerWorldUnit;
+            float left = page.X;
+            float top = page.Y;
+            int pages = 1;
+            if (m_bSinglePage)
+            {
+                switch (m_eLayout)
+                {
+                    case CanvasLayout.Zoom:
+                        scaleX = scaleY = Math.Min(page.Width / width, page.Height / height);
+                        left += (page.Width - width * scaleX) / 2;
+                        top += (page.Height - height * scaleY) / 2;
+                        break;
+                    case CanvasLayout.Stretch:
+                        scaleX = page.Width / width;
+                        scaleY = page.Height / height;
+                        break;
+                    case CanvasLayout.StretchWide:
+                        scaleX = scaleY = page.Width / width;
+                        break;
+                    case CanvasLayout.StretchTall:
+                        scaleX = scaleY = page.Height / height;
+                        break;
+                }
+            }
+            else
+            {
+                // Tiles row by row, each the size of the margin bounds
+                int columns = Math.Max(1, (int)Math.Ceiling(width * scaleX / page.Width - 0.001f));
+                int rows = Math.Max(1, (int)Math.Ceiling(height * scaleY / page.Height - 0.001f));
+                pages = columns * rows;
+                left -= (m_iPage % columns) * page.Width;
+                top -= (m_iPage / columns) * page.Height;
+            }
+
+            System.Drawing.Drawing2D.GraphicsState state = e.Graphics.Save();
+            e.Graphics.SetClip(page);
+            e.Graphics.TranslateTransform(left, top);
+            e.Graphics.ScaleTransform(scaleX, scaleY);
+            e.Graphics.TranslateTransform(-m_oBounds.X, -m_oBounds.Y);
+            NPainter.PaintDocument(e.Graphics, m_oManager.Document);
+            e.Graphics.Restore(state);
+
+            m_iPage++;
+            e.HasMorePages = m_iPage < pages;
         }
     }
 

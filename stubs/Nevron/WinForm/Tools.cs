@@ -7,8 +7,11 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using Nevron.Dom;
+using Nevron.Filters;
 using Nevron.GraphicsCore;
 
 namespace Nevron.Diagram.WinForm
@@ -169,11 +172,31 @@ namespace Nevron.Diagram.WinForm
         protected virtual void RequestReadyToActivateCursor(Cursor cursor)
         {
             NView view = OwnerView;
-            if (view != null && cursor != null)
-                view.Cursor = cursor;
+            if (view != null)
+                view.RequestCursor(cursor);
         }
 
         #region Internal hooks
+
+        /// <summary>Draws what the tool shows while active (world coordinates).</summary>
+        internal virtual void PaintFeedback(Graphics g)
+        {
+        }
+
+        /// <summary>The world point under the mouse of e.</summary>
+        internal NPointF ToWorld(MouseEventArgs e)
+        {
+            return OwnerView.DeviceToWorld(new NPointF(e.X, e.Y));
+        }
+
+        /// <summary>The selectable node (a direct child of the active layer) under the device point, or null.</summary>
+        internal INNode HitSelectable(NPointF devicePoint)
+        {
+            NDrawingView view = View;
+            if (view == null || view.Document == null || view.Document.ActiveLayer == null)
+                return null;
+            return view.LastActiveDocumentContentHit(devicePoint, -1, new NChildOfFilter(view.Document.ActiveLayer)) as INNode;
+        }
 
         internal NController Controller
         {
@@ -253,12 +276,19 @@ namespace Nevron.Diagram.WinForm
         }
     }
 
-    /// <summary>Click and rubber-band selection.</summary>
+    /// <summary>
+    /// Click and rubber-band selection of the direct children of the active layer. A left
+    /// press calls ClickSelect; a press on empty canvas then starts a rubber band, whose
+    /// release selects GetSelectableNodesFromRect (added to the selection with Ctrl).
+    /// </summary>
     public class NSelectorTool : NTool
     {
         SelectorToolMode m_eMode;
         bool m_bAllowDrillDown;
         bool m_bHighlightRegionTargets;
+        bool m_bControl;
+        NPointF m_oStart;
+        NPointF m_oCurrent;
 
         public NSelectorTool()
         {
@@ -299,26 +329,239 @@ namespace Nevron.Diagram.WinForm
             return result;
         }
 
-        /// <summary>Selects (or with Ctrl toggles) the node under the mouse.</summary>
+        /// <summary>
+        /// Selects the node under the mouse (keeping a selection it is part of), toggles it
+        /// with Ctrl, and clears the selection on empty canvas without Ctrl.
+        /// </summary>
         protected virtual void ClickSelect()
         {
+            INNode hit = HitSelectable(View.GetMousePositionInDevice());
+            NSelection selection = View.Selection;
+            if (hit == null)
+            {
+                if (!ControlDown)
+                    selection.DeselectAll();
+                return;
+            }
+            if (ControlDown)
+            {
+                if (selection.Contains(hit))
+                    selection.Deselect(hit);
+                else
+                    selection.MultiSelect(hit);
+            }
+            else if (!selection.Contains(hit))
+                selection.SingleSelect(hit);
         }
+
+        public override bool ProcessKeyDown(KeyEventArgs e)
+        {
+            m_bControl = e.Control;
+            return false;
+        }
+
+        public override bool ProcessKeyUp(KeyEventArgs e)
+        {
+            m_bControl = e.Control;
+            return false;
+        }
+
+        public override bool ProcessMouseDown(MouseEventArgs e)
+        {
+            if (e.Button != MouseButtons.Left || View == null || Document == null)
+                return false;
+            ClickSelect();
+            // A press on a shape leaves the event to the other tools (move, double-click).
+            if (HitSelectable(new NPointF(e.X, e.Y)) != null)
+                return false;
+            if (!CanActivate())
+                return false;
+            Activate();
+            if (!IsActive)
+                return false;
+            m_oStart = ToWorld(e);
+            m_oCurrent = m_oStart;
+            return true;
+        }
+
+        public override bool ProcessMouseMove(MouseEventArgs e)
+        {
+            if (!IsActive)
+                return false;
+            m_oCurrent = ToWorld(e);
+            View.Invalidate();
+            return true;
+        }
+
+        public override bool ProcessMouseUp(MouseEventArgs e)
+        {
+            if (!IsActive)
+                return false;
+            m_oCurrent = ToWorld(e);
+            NRectangleF rect = NRectangleF.FromPoints(m_oStart, m_oCurrent);
+            Deactivate();
+            View.Invalidate();
+            if (rect.Width * View.m_fScale < 3 && rect.Height * View.m_fScale < 3)
+                return true;
+            NNodeList nodes = GetSelectableNodesFromRect(rect);
+            if (!ControlDown)
+                View.Selection.DeselectAll();
+            foreach (INNode node in nodes)
+                View.Selection.MultiSelect(node);
+            return true;
+        }
+
+        #region Internal hooks
+
+        bool ControlDown
+        {
+            get { return m_bControl || (Control.ModifierKeys & Keys.Control) != 0; }
+        }
+
+        /// <summary>The rubber band.</summary>
+        internal override void PaintFeedback(Graphics g)
+        {
+            NRectangleF rect = NRectangleF.FromPoints(m_oStart, m_oCurrent);
+            using (Pen pen = new Pen(Color.DimGray, 0))
+            {
+                pen.DashStyle = DashStyle.Dash;
+                g.DrawRectangle(pen, rect.X, rect.Y, rect.Width, rect.Height);
+            }
+        }
+
+        #endregion
     }
 
-    /// <summary>Drags the selection.</summary>
+    /// <summary>
+    /// Drags the selection. It starts when the left button is pressed on a selected node and
+    /// the mouse is dragged; while dragging it shows outlines; on release EndMove(true) moves
+    /// the selected shapes (not those with Ability_Unmovable). Escape cancels.
+    /// </summary>
     public class NMoveTool : NTool
     {
+        bool m_bPending;
+        Point m_oDownPoint;
+        NPointF m_oStart;
+        NPointF m_oDelta;
+        readonly List<NModel> m_oMoved = new List<NModel>();
+
         public NMoveTool()
         {
         }
 
-        /// <summary>Ends a move; commit false puts the shapes back.</summary>
+        /// <summary>Ends a move; commit true moves the shapes to where they were dragged.</summary>
         protected virtual void EndMove(bool commit)
         {
+            if (commit)
+            {
+                foreach (NModel model in m_oMoved)
+                {
+                    NPointF location = model.Location;
+                    model.Location = new NPointF(location.X + m_oDelta.X, location.Y + m_oDelta.Y);
+                }
+            }
+            m_oMoved.Clear();
         }
+
+        public override bool ProcessMouseDown(MouseEventArgs e)
+        {
+            m_bPending = e.Button == MouseButtons.Left;
+            m_oDownPoint = e.Location;
+            return false;
+        }
+
+        public override bool ProcessMouseMove(MouseEventArgs e)
+        {
+            if (IsActive)
+            {
+                NPointF current = ToWorld(e);
+                m_oDelta = new NPointF(current.X - m_oStart.X, current.Y - m_oStart.Y);
+                View.Invalidate();
+                return true;
+            }
+            if (!m_bPending || e.Button != MouseButtons.Left || View == null)
+            {
+                m_bPending = false;
+                return false;
+            }
+            if (Math.Abs(e.X - m_oDownPoint.X) <= 3 && Math.Abs(e.Y - m_oDownPoint.Y) <= 3)
+                return false;
+            m_bPending = false;
+
+            INNode hit = HitSelectable(new NPointF(m_oDownPoint.X, m_oDownPoint.Y));
+            if (hit == null || !View.Selection.Contains(hit))
+                return false;
+            m_oMoved.Clear();
+            foreach (INNode node in View.Selection.Nodes)
+            {
+                NModel model = node as NModel;
+                if (model != null && (model.ProtectionMask & AbilitiesMask.Ability_Unmovable) == 0)
+                    m_oMoved.Add(model);
+            }
+            if (m_oMoved.Count == 0 || !CanActivate())
+                return false;
+            // The move starts where the button was pressed: activation looks there.
+            OwnerView.SetMousePosition(m_oDownPoint);
+            Activate();
+            OwnerView.SetMousePosition(e.Location);
+            if (!IsActive)
+            {
+                m_oMoved.Clear();
+                return false;
+            }
+            m_oStart = OwnerView.DeviceToWorld(new NPointF(m_oDownPoint.X, m_oDownPoint.Y));
+            NPointF now = ToWorld(e);
+            m_oDelta = new NPointF(now.X - m_oStart.X, now.Y - m_oStart.Y);
+            View.Invalidate();
+            return true;
+        }
+
+        public override bool ProcessMouseUp(MouseEventArgs e)
+        {
+            m_bPending = false;
+            if (!IsActive)
+                return false;
+            NPointF current = ToWorld(e);
+            m_oDelta = new NPointF(current.X - m_oStart.X, current.Y - m_oStart.Y);
+            EndMove(true);
+            Deactivate();
+            View.Invalidate();
+            return true;
+        }
+
+        public override bool ProcessKeyDown(KeyEventArgs e)
+        {
+            if (!IsActive || e.KeyCode != Keys.Escape)
+                return false;
+            EndMove(false);
+            Deactivate();
+            View.Invalidate();
+            return true;
+        }
+
+        #region Internal hooks
+
+        /// <summary>Outlines of the dragged shapes at their new place.</summary>
+        internal override void PaintFeedback(Graphics g)
+        {
+            using (Pen pen = new Pen(Color.DimGray, 0))
+            {
+                pen.DashStyle = DashStyle.Dash;
+                foreach (NModel model in m_oMoved)
+                {
+                    NRectangleF bounds = model.Bounds;
+                    g.DrawRectangle(pen, bounds.X + m_oDelta.X, bounds.Y + m_oDelta.Y, bounds.Width, bounds.Height);
+                }
+            }
+        }
+
+        #endregion
     }
 
-    /// <summary>Drags a handle (connector points).</summary>
+    /// <summary>
+    /// Drags the bend points of the selected connectors: a left press on a bend point's handle
+    /// makes it the DraggedHandle and activates the tool; the point follows the mouse.
+    /// </summary>
     public class NHandleTool : NTool
     {
         NHandle m_oDraggedHandle;
@@ -332,9 +575,77 @@ namespace Nevron.Diagram.WinForm
             get { return m_oDraggedHandle; }
         }
 
+        public override bool ProcessMouseDown(MouseEventArgs e)
+        {
+            if (e.Button != MouseButtons.Left || View == null || IsActive)
+                return false;
+            NPointHandle handle = HandleAt(new NPointF(e.X, e.Y));
+            if (handle == null)
+                return false;
+            m_oDraggedHandle = handle;
+            if (CanActivate())
+                Activate();
+            if (!IsActive)
+            {
+                m_oDraggedHandle = null;
+                return false;
+            }
+            return true;
+        }
+
+        public override bool ProcessMouseMove(MouseEventArgs e)
+        {
+            if (!IsActive)
+                return false;
+            NPointHandle handle = m_oDraggedHandle as NPointHandle;
+            NRoutableConnector connector = handle == null ? null : handle.PointInfo.OwnerShape as NRoutableConnector;
+            if (connector != null && handle.PointInfo.Index < connector.PointsCount - 1)
+            {
+                connector.RemovePointAt(handle.PointInfo.Index);
+                connector.InsertPoint(handle.PointInfo.Index, ToWorld(e));
+                View.Invalidate();
+            }
+            return true;
+        }
+
+        public override bool ProcessMouseUp(MouseEventArgs e)
+        {
+            if (!IsActive)
+                return false;
+            Deactivate();
+            return true;
+        }
+
+        public override void Deactivate()
+        {
+            base.Deactivate();
+            m_oDraggedHandle = null;
+        }
+
         internal void SetDraggedHandle(NHandle handle)
         {
             m_oDraggedHandle = handle;
+        }
+
+        /// <summary>The handle of a bend point of a selected connector at devicePoint, or null.</summary>
+        NPointHandle HandleAt(NPointF devicePoint)
+        {
+            NNodeList nodes = View.Selection.Nodes;
+            for (int n = nodes.Count - 1; n >= 0; n--)
+            {
+                NRoutableConnector connector = nodes[n] as NRoutableConnector;
+                if (connector == null || !connector.IsVisibleInTree)
+                    continue;
+                NPointF[] points = connector.Points;
+                for (int i = 1; i < points.Length - 1; i++)
+                {
+                    NPointF device = View.WorldToDevice(points[i]);
+                    if (Math.Abs(device.X - devicePoint.X) <= NDrawingView.HandleSize / 2 + 1 &&
+                        Math.Abs(device.Y - devicePoint.Y) <= NDrawingView.HandleSize / 2 + 1)
+                        return new NPointHandle(new NGeometryPointTracker(connector), new NPointInfo((PointType)0, connector, i));
+                }
+            }
+            return null;
         }
     }
 
@@ -345,9 +656,26 @@ namespace Nevron.Diagram.WinForm
         {
         }
 
-        /// <summary>Deletes the selection.</summary>
+        /// <summary>Deletes the selection: each selected node is removed from its parent.</summary>
         protected virtual void Delete()
         {
+            NView view = OwnerView;
+            if (view == null)
+                return;
+            foreach (INNode node in view.Selection.Nodes.Items.ToArray())
+            {
+                NDiagramElementComposite parent = node.ParentNode as NDiagramElementComposite;
+                if (parent != null)
+                    parent.RemoveChild(node);
+            }
+        }
+
+        public override bool ProcessKeyDown(KeyEventArgs e)
+        {
+            if (e.KeyCode != Keys.Delete)
+                return false;
+            Delete();
+            return true;
         }
 
         internal void InternalDelete()
@@ -395,11 +723,18 @@ namespace Nevron.Diagram.WinForm
         }
     }
 
-    /// <summary>Creates an element from a start and an end point.</summary>
+    /// <summary>
+    /// Creates an element from a start and an end point: on StartMouseEvent it asks
+    /// CanActivate, activates and makes a preview (CreateElement(true)), which RedefineElement
+    /// fits to the mouse while it moves; on EndMouseEvent it inserts CreateElement(false) into
+    /// the active layer (nothing for null) and deactivates. Escape aborts.
+    /// </summary>
     public class NCreateElementByTwoPointsTool : NCreateElementTool
     {
         MouseEvent m_eStartMouseEvent = MouseEvent.MouseDown;
         MouseEvent m_eEndMouseEvent = MouseEvent.MouseUp;
+        NPointF m_oStart;
+        INDiagramElement m_oPreview;
 
         public NCreateElementByTwoPointsTool()
         {
@@ -423,97 +758,114 @@ namespace Nevron.Diagram.WinForm
             return false;
         }
 
+        public override bool ProcessMouseDown(MouseEventArgs e)
+        {
+            if (e.Button != MouseButtons.Left || View == null || Document == null)
+                return false;
+            if (IsActive)
+                return m_eEndMouseEvent == MouseEvent.MouseDown && Finish(e);
+            return m_eStartMouseEvent == MouseEvent.MouseDown && Start(e);
+        }
+
+        public override bool ProcessMouseMove(MouseEventArgs e)
+        {
+            if (!IsActive)
+                return false;
+            if (m_oPreview != null)
+                RedefineElement(m_oPreview, m_oStart, ToWorld(e));
+            View.Invalidate();
+            return true;
+        }
+
+        public override bool ProcessMouseUp(MouseEventArgs e)
+        {
+            if (e.Button != MouseButtons.Left || View == null || Document == null)
+                return false;
+            if (IsActive)
+                return m_eEndMouseEvent == MouseEvent.MouseUp && Finish(e);
+            return m_eStartMouseEvent == MouseEvent.MouseUp && Start(e);
+        }
+
+        public override bool ProcessKeyDown(KeyEventArgs e)
+        {
+            if (!IsActive || e.KeyCode != Keys.Escape)
+                return false;
+            Abort();
+            return true;
+        }
+
+        public override void Deactivate()
+        {
+            m_oPreview = null;
+            base.Deactivate();
+            if (View != null)
+                View.Invalidate();
+        }
+
+        #region Internal hooks
+
+        bool Start(MouseEventArgs e)
+        {
+            if (!CanActivate())
+                return false;
+            Activate();
+            if (!IsActive)
+                return false;
+            SetElement(null);
+            m_oStart = ToWorld(e);
+            m_oPreview = CreateElement(true);
+            if (m_oPreview != null)
+                RedefineElement(m_oPreview, m_oStart, m_oStart);
+            View.Invalidate();
+            return true;
+        }
+
+        bool Finish(MouseEventArgs e)
+        {
+            NPointF end = ToWorld(e);
+            INDiagramElement element = CreateElement(false);
+            if (element != null && RedefineElement(element, m_oStart, end))
+            {
+                Document.ActiveLayer.AddChild(element);
+                if (SelectNewElement)
+                    View.Selection.SingleSelect(element);
+            }
+            else
+                element = null;
+            SetElement(element);
+            Deactivate();
+            return true;
+        }
+
+        /// <summary>The preview.</summary>
+        internal override void PaintFeedback(Graphics g)
+        {
+            if (m_oPreview != null)
+                NPainter.PaintNode(g, m_oPreview);
+        }
+
         internal bool InternalRedefineElement(INDiagramElement element, NPointF start, NPointF end)
         {
             return RedefineElement(element, start, end);
         }
+
+        #endregion
     }
 
-    /// <summary>Accepts drops of library masters onto the drawing.</summary>
-    public class NDragDropTargetTool : NTool
+    /// <summary>Passes the nodes whose parent is the given node.</summary>
+    internal sealed class NChildOfFilter : INFilter
     {
-        public NDragDropTargetTool()
+        readonly INNode m_oParent;
+
+        internal NChildOfFilter(INNode parent)
         {
-        }
-    }
-
-    #endregion
-
-    #region Library view tools
-
-    /// <summary>Selection inside a library view.</summary>
-    public class NLibrarySelectorTool : NTool
-    {
-        SelectorToolMode m_eMode;
-        bool m_bHighlightRegionTargets;
-
-        public NLibrarySelectorTool()
-        {
+            m_oParent = parent;
         }
 
-        public NLibrarySelectorTool(SelectorToolMode mode, bool highlightRegionTargets)
+        public bool Filter(object obj)
         {
-            m_eMode = mode;
-            m_bHighlightRegionTargets = highlightRegionTargets;
-        }
-
-        public SelectorToolMode Mode
-        {
-            internal get { return m_eMode; }
-            set { m_eMode = value; }
-        }
-
-        public bool HighlightRegionTargets
-        {
-            internal get { return m_bHighlightRegionTargets; }
-            set { m_bHighlightRegionTargets = value; }
-        }
-
-        /// <summary>The masters under the mouse.</summary>
-        public NNodeList GetSelectableNodesFromPoint()
-        {
-            return new NNodeList();
-        }
-    }
-
-    /// <summary>Drags masters out of a library view.</summary>
-    public class NLibraryMoveTool : NTool
-    {
-        MoveToolMode m_eMode;
-        bool m_bAllowDuplication;
-
-        public NLibraryMoveTool()
-        {
-        }
-
-        public NLibraryMoveTool(MoveToolMode mode, bool allowDuplication)
-        {
-            m_eMode = mode;
-            m_bAllowDuplication = allowDuplication;
-        }
-
-        public MoveToolMode Mode
-        {
-            internal get { return m_eMode; }
-            set { m_eMode = value; }
-        }
-
-        /// <summary>Starts the drag of the selected masters ("Library Data Object").</summary>
-        protected virtual void DoDragDrop()
-        {
-        }
-
-        internal void InternalDoDragDrop()
-        {
-            DoDragDrop();
-        }
-    }
-
-    /// <summary>Accepts drops into a library view.</summary>
-    public class NLibraryDropTargetTool : NTool
-    {
-        public NLibraryDropTargetTool()
-        {
+            INNode node = obj as INNode;
+            return node != null && node.ParentNode == m_oParent;
         }
     }
 

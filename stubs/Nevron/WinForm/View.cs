@@ -5,8 +5,14 @@
 //
 // Coordinates: a view shows world (document) coordinates scaled by the zoom factor, with the
 // world point Origin at the top-left corner of the client area (see DeviceToWorld).
+//
+// Input: in the drawing view each mouse, keyboard and drag-and-drop event goes to the tools of
+// Controller.Tools. An active enabled tool gets it alone; otherwise the enabled tools get it in
+// order until one returns true. A click is a left press and release without dragging.
 using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using Nevron.Dom;
 using Nevron.Filters;
@@ -40,6 +46,9 @@ namespace Nevron.Diagram.WinForm
         readonly NElementFactory m_oElementFactory;
         internal float m_fScale = 1f;
         internal NPointF m_oOrigin;
+        Point m_oMousePosition;
+        bool m_bMouseKnown;
+        Cursor m_oRequestedCursor;
 
         internal NView()
         {
@@ -47,7 +56,7 @@ namespace Nevron.Diagram.WinForm
             m_oSelection = new NSelection(this);
             m_oEventSinkService = new NEventSinkService();
             m_oElementFactory = new NElementFactory();
-            SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.UserPaint | ControlStyles.ResizeRedraw, true);
+            SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.UserPaint | ControlStyles.ResizeRedraw | ControlStyles.Selectable, true);
             BackColor = Color.White;
         }
 
@@ -71,10 +80,10 @@ namespace Nevron.Diagram.WinForm
             get { return m_oElementFactory; }
         }
 
-        /// <summary>The mouse position in client (device) coordinates.</summary>
+        /// <summary>The mouse position in client (device) coordinates, as of the last mouse event.</summary>
         public NPointF GetMousePositionInDevice()
         {
-            Point point = PointToClient(Control.MousePosition);
+            Point point = m_bMouseKnown ? m_oMousePosition : PointToClient(Control.MousePosition);
             return new NPointF(point.X, point.Y);
         }
 
@@ -95,6 +104,94 @@ namespace Nevron.Diagram.WinForm
         {
             Invalidate();
         }
+
+        #region Input dispatch
+
+        /// <summary>
+        /// Hands an event to the tools (the drawing view does so for every input event): to
+        /// the active enabled tool alone, else to the enabled tools in order until one returns
+        /// true.
+        /// </summary>
+        internal bool Dispatch(Func<NTool, bool> process)
+        {
+            List<NTool> tools = new List<NTool>(m_oController.Tools.Items);
+            foreach (NTool tool in tools)
+            {
+                if (tool.Enabled && tool.IsActive)
+                    return process(tool);
+            }
+            foreach (NTool tool in tools)
+            {
+                if (tool.Enabled && tool.Controller == m_oController && process(tool))
+                    return true;
+            }
+            return false;
+        }
+
+        /// <summary>The enabled tool that is active, or null.</summary>
+        internal NTool ActiveTool
+        {
+            get
+            {
+                foreach (NTool tool in m_oController.Tools.Items)
+                {
+                    if (tool.Enabled && tool.IsActive)
+                        return tool;
+                }
+                return null;
+            }
+        }
+
+        /// <summary>A tool asks for this cursor as a hint (until the next mouse move).</summary>
+        internal void RequestCursor(Cursor cursor)
+        {
+            m_oRequestedCursor = cursor;
+            if (cursor != null && Cursor != cursor)
+                Cursor = cursor;
+        }
+
+        internal Cursor RequestedCursor
+        {
+            get { return m_oRequestedCursor; }
+        }
+
+        internal void ClearRequestedCursor()
+        {
+            m_oRequestedCursor = null;
+        }
+
+        void TrackMouse(MouseEventArgs e)
+        {
+            SetMousePosition(e.Location);
+        }
+
+        /// <summary>Sets the position GetMousePositionInDevice gives (device).</summary>
+        internal void SetMousePosition(Point point)
+        {
+            m_oMousePosition = point;
+            m_bMouseKnown = true;
+        }
+
+        /// <summary>Keeps the mouse position for GetMousePositionInDevice.</summary>
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            TrackMouse(e);
+            base.OnMouseDown(e);
+        }
+
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            TrackMouse(e);
+            base.OnMouseMove(e);
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            TrackMouse(e);
+            base.OnMouseUp(e);
+        }
+
+        #endregion
 
         #region Internal hooks
 
@@ -152,9 +249,19 @@ namespace Nevron.Diagram.WinForm
         readonly NRuler m_oHorizontalRuler = new NRuler();
         readonly NRuler m_oVerticalRuler = new NRuler();
         readonly NSnapManager m_oSnapManager = new NSnapManager();
+        readonly HScrollBar m_oHScroll = new HScrollBar();
+        readonly VScrollBar m_oVScroll = new VScrollBar();
 
         public NDrawingView()
         {
+            m_oHScroll.Dock = DockStyle.Bottom;
+            m_oVScroll.Dock = DockStyle.Right;
+            m_oHScroll.Visible = false;
+            m_oVScroll.Visible = false;
+            m_oHScroll.ValueChanged += delegate { Invalidate(); };
+            m_oVScroll.ValueChanged += delegate { Invalidate(); };
+            Controls.Add(m_oHScroll);
+            Controls.Add(m_oVScroll);
         }
 
         /// <summary>The document shown; null shows nothing.</summary>
@@ -229,7 +336,287 @@ namespace Nevron.Diagram.WinForm
             get { return m_oSnapManager; }
         }
 
+        #region Input
+
+        Point m_oDownPoint;
+        bool m_bDragged;
+        bool m_bClickPending;
+        DragDropEffects m_eDragEffect;
+        Form m_oFocusThief;
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            base.OnMouseDown(e);
+            if (CanFocus && !Focused)
+                Focus();
+            m_oDownPoint = e.Location;
+            m_bDragged = false;
+            m_bClickPending = e.Button == MouseButtons.Left && e.Clicks < 2;
+            Dispatch(delegate(NTool tool) { return tool.ProcessMouseDown(e); });
+        }
+
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            if (e.Button != MouseButtons.None && (Math.Abs(e.X - m_oDownPoint.X) > 3 || Math.Abs(e.Y - m_oDownPoint.Y) > 3))
+                m_bDragged = true;
+            ClearRequestedCursor();
+            Dispatch(delegate(NTool tool) { return tool.ProcessMouseMove(e); });
+            NTool active = ActiveTool;
+            Cursor cursor = active == null ? null : active.InternalGetCurrentCursor();
+            if (cursor == null)
+                cursor = RequestedCursor ?? Cursors.Default;
+            if (Cursor != cursor)
+                Cursor = cursor;
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            Dispatch(delegate(NTool tool) { return tool.ProcessMouseUp(e); });
+            if (m_bClickPending && !m_bDragged && e.Button == MouseButtons.Left)
+            {
+                m_bClickPending = false;
+                Dispatch(delegate(NTool tool) { return tool.ProcessClick(e); });
+            }
+            m_bClickPending = false;
+        }
+
+        protected override void OnDoubleClick(EventArgs e)
+        {
+            base.OnDoubleClick(e);
+            m_bClickPending = false;
+            Dispatch(delegate(NTool tool) { return tool.ProcessDoubleClick(e); });
+        }
+
+        protected override void OnMouseEnter(EventArgs e)
+        {
+            base.OnMouseEnter(e);
+            Dispatch(delegate(NTool tool) { return tool.ProcessMouseEnter(e); });
+        }
+
+        protected override void OnMouseLeave(EventArgs e)
+        {
+            base.OnMouseLeave(e);
+            Dispatch(delegate(NTool tool) { return tool.ProcessMouseLeave(e); });
+        }
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            base.OnKeyDown(e);
+            if (Dispatch(delegate(NTool tool) { return tool.ProcessKeyDown(e); }))
+                e.Handled = true;
+        }
+
+        protected override void OnKeyUp(KeyEventArgs e)
+        {
+            base.OnKeyUp(e);
+            if (Dispatch(delegate(NTool tool) { return tool.ProcessKeyUp(e); }))
+                e.Handled = true;
+        }
+
+        protected override void OnKeyPress(KeyPressEventArgs e)
+        {
+            base.OnKeyPress(e);
+            if (Dispatch(delegate(NTool tool) { return tool.ProcessKeyPress(e); }))
+                e.Handled = true;
+        }
+
+        /// <summary>A drag is refused unless a tool accepts it; DragOver keeps their choice.</summary>
+        protected override void OnDragEnter(DragEventArgs e)
+        {
+            base.OnDragEnter(e);
+            e.Effect = DragDropEffects.None;
+            Dispatch(delegate(NTool tool) { return tool.ProcessDragEnter(e); });
+            m_eDragEffect = e.Effect;
+        }
+
+        protected override void OnDragOver(DragEventArgs e)
+        {
+            base.OnDragOver(e);
+            e.Effect = m_eDragEffect;
+        }
+
+        protected override void OnDragDrop(DragEventArgs e)
+        {
+            base.OnDragDrop(e);
+            Dispatch(delegate(NTool tool) { return tool.ProcessDragDrop(e); });
+            Invalidate();
+        }
+
+        /// <summary>
+        /// A dialog of the application that took the focus from the view gives it back when it
+        /// closes, so the keys (Delete, Ctrl+Z) reach the tools again.
+        /// </summary>
+        protected override void OnLostFocus(EventArgs e)
+        {
+            base.OnLostFocus(e);
+            if (IsHandleCreated)
+                BeginInvoke(new MethodInvoker(NoteFocusThief));
+        }
+
+        void NoteFocusThief()
+        {
+            Form own = FindForm();
+            foreach (Form form in Application.OpenForms)
+            {
+                if (form != own && form.ContainsFocus)
+                {
+                    m_oFocusThief = form;
+                    Application.Idle -= Application_Idle;
+                    Application.Idle += Application_Idle;
+                    return;
+                }
+            }
+        }
+
+        void Application_Idle(object sender, EventArgs e)
+        {
+            if (m_oFocusThief != null && !m_oFocusThief.IsDisposed && m_oFocusThief.Visible)
+                return;
+            Application.Idle -= Application_Idle;
+            m_oFocusThief = null;
+            Form own = FindForm();
+            if (!IsDisposed && own != null && !own.ContainsFocus && CanFocus)
+                Focus();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            Application.Idle -= Application_Idle;
+            base.Dispose(disposing);
+        }
+
+        #endregion
+
+        #region Painting and scrolling
+
+        /// <summary>
+        /// Paints the background, the document (NPainter), the handles of the selected
+        /// connectors and the feedback of the active tool.
+        /// </summary>
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            Graphics g = e.Graphics;
+            NColorFillStyle background = m_oDocument == null ? null : m_oDocument.BackgroundStyle.FillStyle as NColorFillStyle;
+            g.Clear(background != null ? background.Color : BackColor);
+            if (m_oDocument == null)
+                return;
+            UpdateScrolling();
+            using (Matrix matrix = new Matrix(m_fScale, 0, 0, m_fScale, -m_oOrigin.X * m_fScale, -m_oOrigin.Y * m_fScale))
+                g.Transform = matrix;
+            NPainter.PaintDocument(g, m_oDocument);
+
+            if (m_oTrackersManager.ShowGeometryPointsTrackers)
+            {
+                foreach (INNode node in Selection.Nodes)
+                {
+                    NRoutableConnector connector = node as NRoutableConnector;
+                    if (connector == null || !connector.IsVisibleInTree)
+                        continue;
+                    foreach (NPointF point in connector.GetPolyline())
+                        NPainter.PaintHandle(g, point, HandleSize / m_fScale);
+                }
+            }
+            NTool active = ActiveTool;
+            if (active != null)
+                active.PaintFeedback(g);
+            g.ResetTransform();
+        }
+
+        /// <summary>Scrolls with the mouse wheel (vertically, or horizontally with Shift).</summary>
+        protected override void OnMouseWheel(MouseEventArgs e)
+        {
+            base.OnMouseWheel(e);
+            ScrollBar bar = (ModifierKeys & Keys.Shift) != 0 ? (ScrollBar)m_oHScroll : m_oVScroll;
+            if (!bar.Visible)
+                return;
+            int value = bar.Value - e.Delta / 2;
+            bar.Value = Math.Max(bar.Minimum, Math.Min(bar.Maximum - bar.LargeChange + 1, value));
+        }
+
+        /// <summary>
+        /// Shows a scroll bar where the content is larger than the view at the current zoom, and
+        /// sets the origin from the bars. The content starts at the world origin or further up
+        /// and left; the hidden markers of groups count too, so showing them does not shift
+        /// the drawing.
+        /// </summary>
+        void UpdateScrolling()
+        {
+            NRectangleF content = ContentBounds();
+            float left = Math.Min(0, content.X);
+            float top = Math.Min(0, content.Y);
+            int width = (int)Math.Ceiling((content.Right + ContentMargin - left) * m_fScale);
+            int height = (int)Math.Ceiling((content.Bottom + ContentMargin - top) * m_fScale);
+            bool needH = width > ClientSize.Width;
+            bool needV = height > ClientSize.Height - (needH ? m_oHScroll.Height : 0);
+            needH = width > ClientSize.Width - (needV ? m_oVScroll.Width : 0);
+            SetScrollBar(m_oHScroll, needH, width, ClientSize.Width - (needV ? m_oVScroll.Width : 0));
+            SetScrollBar(m_oVScroll, needV, height, ClientSize.Height - (needH ? m_oHScroll.Height : 0));
+            m_oOrigin = new NPointF(left + m_oHScroll.Value / m_fScale, top + m_oVScroll.Value / m_fScale);
+        }
+
+        /// <summary>The union of the bounds of the visible top-level shapes (with all shapes of groups).</summary>
+        NRectangleF ContentBounds()
+        {
+            NRectangleF bounds = new NRectangleF(0, 0, 0, 0);
+            foreach (INNode node in m_oDocument.Layers.ChildNodes)
+            {
+                NLayer layer = node as NLayer;
+                if (layer == null || !layer.Visible)
+                    continue;
+                foreach (INNode child in layer.ChildNodes)
+                {
+                    NModel model = child as NModel;
+                    if (model == null || !model.Visible)
+                        continue;
+                    bounds = NRectangleF.Union(bounds, model.Bounds);
+                    NGroup group = model as NGroup;
+                    if (group == null)
+                        continue;
+                    foreach (INNode inner in group.Shapes.ChildNodes)
+                    {
+                        NModel shape = inner as NModel;
+                        if (shape != null)
+                            bounds = NRectangleF.Union(bounds, shape.Bounds);
+                    }
+                }
+            }
+            return bounds;
+        }
+
+        /// <summary>Space kept right of and below the content (world units).</summary>
+        const float ContentMargin = 10f;
+
+        static void SetScrollBar(ScrollBar bar, bool visible, int content, int page)
+        {
+            if (!visible)
+            {
+                if (bar.Value != 0)
+                    bar.Value = 0;
+                if (bar.Visible)
+                    bar.Visible = false;
+                return;
+            }
+            page = Math.Max(1, page);
+            if (bar.Maximum != content)
+                bar.Maximum = content;
+            if (bar.LargeChange != page)
+                bar.LargeChange = page;
+            bar.SmallChange = 20;
+            int max = Math.Max(0, content - page);
+            if (bar.Value > max)
+                bar.Value = max;
+            if (!bar.Visible)
+                bar.Visible = true;
+        }
+
+        #endregion
+
         #region Internal hooks
+
+        /// <summary>Size of a handle in device pixels.</summary>
+        internal const float HandleSize = 7f;
 
         internal bool IsInitializing
         {
