@@ -484,7 +484,8 @@ namespace BuildingModeller
 			if(bSucceeded)
 			{
 				// Add also to transaction if one is recording
-				BMHistory.AddToTransaction(oElement.BMId, "BMSubElement");
+				if(BMHistory.TransactionRecording != null)
+					BMHistory.AddToTransaction(oElement.BMId, "BMSubElement");
 
 				m_oDetailView.ActiveLayer.RemoveChild(oElement);
 				UIPerformDetailViewLayout();

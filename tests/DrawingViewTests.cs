@@ -550,6 +550,21 @@ namespace BuildingModeller.Tests
                     Raise(oSpin, "KeyPress", new KeyPressEventArgs('\r'));
                 });
                 Assert.Contains("CoverageChanged(DC, False, False, " + strSubId + ", 40)", f.Host.Calls);
+
+                // Escape after an edit asks with the popup's own texts whether to apply it.
+                OnModal<BMEnterCoveragePopup>(() => DoubleClick(oView, oOnLine), oPopup =>
+                {
+                    Control oSpin = oPopup.Controls.Find("spinEdit0", true)[0];
+                    ((DevExpress.XtraEditors.SpinEdit)oSpin).Value = 30;
+                    Raise(oSpin, "KeyPress", new KeyPressEventArgs('3'));
+                    OnModal<BMMessageBox>(() => Raise(oSpin, "KeyPress", new KeyPressEventArgs((char)27)), oBox =>
+                    {
+                        Assert.Equal(BMStaticMethods.GetLanguageString("MBEnterCoveragePopupHeader"), oBox.Controls.Find("lHeader", true)[0].Text);
+                        Assert.Equal(BMStaticMethods.GetLanguageString("MBEnterCoveragePopupText"), oBox.Controls.Find("lText", true)[0].Text);
+                        Answer(oBox, "btYes");
+                    });
+                });
+                Assert.Contains("CoverageChanged(DC, False, False, " + strSubId + ", 30)", f.Host.Calls);
             }
         }
 

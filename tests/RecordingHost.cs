@@ -14,6 +14,8 @@ namespace BuildingModeller.Tests
         public IBuildingModeller Client;
         public string VariantId = "V1";
         public bool Answer = true;
+        /// <summary>What the host does when asked for a sub-element, if anything.</summary>
+        public System.Action<int, string> OnCreateSubElement;
         private int m_iNextId = 0;
 
         private void Record(string strName, params object[] aArgs)
@@ -43,7 +45,7 @@ namespace BuildingModeller.Tests
         public void CreateGU(int iType) { Record("CreateGU", iType); string strId = NewId("GU"); Client.ClientAddBMElementGeneration(iType, VariantId, strId, "GU " + strId, "", true); }
         public void CreateDC(int iType) { Record("CreateDC", iType); string strId = NewId("DC"); Client.ClientAddBMElementDistribution(iType, VariantId, strId, "DC " + strId, "", true); }
         public void CreateTC(int iType) { Record("CreateTC", iType); string strId = NewId("TC"); Client.ClientAddBMElementTechnic(iType, VariantId, strId, "TC " + strId, "", true); }
-        public void CreateSubElement(int iType, string strConfig) { Record("CreateSubElement", iType, strConfig); }
+        public void CreateSubElement(int iType, string strConfig) { Record("CreateSubElement", iType, strConfig); if (OnCreateSubElement != null) OnCreateSubElement(iType, strConfig); }
         public void TemplateInserted(string strTemplateId) { Record("TemplateInserted", strTemplateId); }
         public void BeginAddTemplateToDB(string strTemplateId, string strName, string strDescription, string strImage) { Record("BeginAddTemplateToDB", strTemplateId, strName, strDescription); }
         public void AddTemplateItem(string strBMId, int iType) { Record("AddTemplateItem", strBMId, iType); }

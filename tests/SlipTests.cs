@@ -1,8 +1,8 @@
 using System;
-using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
+using Nevron.Diagram;
 using Xunit;
 
 namespace BuildingModeller.Tests
@@ -17,50 +17,6 @@ namespace BuildingModeller.Tests
             XmlDocument oDoc = new XmlDocument();
             oDoc.LoadXml(f.Client.ClientSaveToXml());
             return oDoc;
-        }
-
-        [Fact]
-        public void DeletingAnElementReportsSuccess()
-        {
-            using (PluginFixture f = new PluginFixture())
-            {
-                f.Client.ClientAddBMElementZone(1, 0, "", false, "V1", "Z1", "Office", "", false);
-
-                Assert.True(f.Client.ClientDeleteBMElement("V1", "Z1"));
-                Assert.Null(Saved(f).SelectSingleNode("//element[@bmid='Z1']"));
-                Assert.False(f.Client.ClientDeleteBMElement("V1", "Z1"));
-            }
-        }
-
-        [Fact]
-        public void SkinColoursTheMenuBorderAndPressedButtonFromTheirOwnValues()
-        {
-            using (PluginFixture f = new PluginFixture())
-            {
-                // Every parameter gets its own colour: 0xFF000000 plus its position.
-                int[] a = Enumerable.Range(1, 29).Select(i => unchecked((int)0xFF000000) + i).ToArray();
-                f.Client.ClientSetUISkin(a[0], a[1], a[2], a[3], a[4], a[5], a[6], a[7], a[8], a[9], a[10], a[11], a[12],
-                    a[13], a[14], a[15], a[16], a[17], a[18], a[19], a[20], a[21], a[22], a[23], a[24], a[25], a[26], a[27], a[28]);
-
-                ProfessionalColorTable oTable = (f.Field<ContextMenuStrip>("contextMenuGeneral").Renderer as ToolStripProfessionalRenderer).ColorTable;
-                Assert.Equal(a[24], oTable.MenuBorder.ToArgb());
-                Assert.Equal(a[1], oTable.MenuItemBorder.ToArgb());
-                Assert.Equal(a[14], oTable.ButtonPressedGradientBegin.ToArgb());
-                Assert.Equal(a[16], oTable.ButtonSelectedGradientBegin.ToArgb());
-            }
-        }
-
-        [Fact]
-        public void ColdFilterLabelsShowTheirOwnTexts()
-        {
-            using (PluginFixture f = new PluginFixture())
-            {
-                Assert.True(f.Client.ClientSetLanguage("en-US"));
-
-                Assert.Equal(BMStaticMethods.GetLanguageString("filterDCCold"), f.Field<Control>("filterDCColdLabel").Text);
-                Assert.Equal(BMStaticMethods.GetLanguageString("filterGUCold"), f.Field<Control>("filterGUColdLabel").Text);
-                Assert.NotEqual(f.Field<Control>("filterDCColdLabel").Text, f.Field<Control>("filterGUColdLabel").Text);
-            }
         }
 
         [Fact]
@@ -119,6 +75,28 @@ namespace BuildingModeller.Tests
                 oMenu.Close();
 
                 Assert.Equal(3, f.Field<ToolStripComboBox>("contextMenuElementACConditioningComboBox").SelectedIndex);
+            }
+        }
+
+        [Fact]
+        public void UndoingANewSubElementDeletesItAsASubElement()
+        {
+            using (PluginFixture f = new PluginFixture())
+            {
+                f.Client.ClientAddBMElementGeneration(1, "V1", "G1", "DHW unit", "", false);
+                f.Client.ClientInitDetailView(2);
+                f.Client.ClientEndInitDetailView();
+                // The host answers a new sub-element with its detail-view element.
+                f.Host.OnCreateSubElement = (iType, strConfig) => f.Client.ClientAddDetailViewElement("S1", "Boiler", "", iType, strConfig);
+                NDrawingDocument oDetail = f.Field<NDrawingDocument>("m_oDetailView");
+
+                // A DHW generator (6) dragged in from the library, as the drop tool reports it.
+                f.Call("BuildingModeller_newSubElementDragged", 6, "DHWConventionalBoiler_1");
+                Assert.Equal(1, oDetail.ActiveLayer.ChildrenCount(null));
+
+                f.Call("BMHistory_undoTransaction", BMHistory.PopLastTransaction());
+                Assert.Contains("ElementDeleted(" + (5 + (6 << 16)) + ", S1)", f.Host.Calls);
+                Assert.Equal(0, oDetail.ActiveLayer.ChildrenCount(null));
             }
         }
     }

@@ -353,6 +353,9 @@ namespace BuildingModeller.Tests
                     Assert.Equal("New zone", oZoneItem.Text);
                     Assert.Equal("Distribution circuits", oTreeDistribution.Text);
                     Assert.Equal("Distribution circuits", oGroup.Text);
+                    // The two cold filters' labels stand above their own combos.
+                    Assert.Equal(BMStaticMethods.GetLanguageString("filterDCCold"), f.Field<Control>("filterDCColdLabel").Text);
+                    Assert.Equal(BMStaticMethods.GetLanguageString("filterGUCold"), f.Field<Control>("filterGUColdLabel").Text);
 
                     Assert.False(f.Client.ClientSetLanguage("fr-FR"));
                     Assert.Equal("Object Library", oLibrary.Text);
@@ -391,6 +394,9 @@ namespace BuildingModeller.Tests
                     Assert.Equal(aColors[3], oTable.MenuItemSelected.ToArgb());
                     Assert.Equal(aColors[25], oTable.ToolStripDropDownBackground.ToArgb());
                     Assert.Equal(Color.FromArgb(255, 0x40, 0x60, 0x80).ToArgb(), oTable.ImageMarginGradientMiddle.ToArgb());
+                    // Each colour comes from its own parameter, not from a neighbour's.
+                    Assert.Equal(aColors[24], oTable.MenuBorder.ToArgb());
+                    Assert.Equal(aColors[14], oTable.ButtonPressedGradientBegin.ToArgb());
                 }
             }
         }
