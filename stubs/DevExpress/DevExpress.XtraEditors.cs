@@ -86,6 +86,14 @@ namespace DevExpress.XtraEditors
 			FitHeight();
 		}
 
+		// The text is drawn from the top left and wrapped, also where the label is lower than a
+		// line; a plain Label leaves such a line out under Mono.
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			using (SolidBrush oBrush = new SolidBrush(ForeColor))
+				e.Graphics.DrawString(Text, Font, oBrush, ClientRectangle);
+		}
+
 		// With AutoSizeMode Vertical the height follows the wrapped text at the current width.
 		private void FitHeight()
 		{
