@@ -549,6 +549,22 @@ namespace Nevron.Diagram
 
     #region Ports and labels
 
+    /// <summary>Helpers of the ports and labels that refer to other nodes by id.</summary>
+    static class NIdReference
+    {
+        /// <summary>The new id map gives for id (RemapIds); id itself when map has none.</summary>
+        internal static Guid Remap(Hashtable map, Guid id)
+        {
+            return map.ContainsKey(id) ? (Guid)map[id] : id;
+        }
+
+        /// <summary>The shape anchorId names, searched in owner; null if not found.</summary>
+        internal static NShape FindAnchor(NShape owner, Guid anchorId)
+        {
+            return owner == null ? null : owner.FindDescendant(anchorId) as NShape;
+        }
+    }
+
     /// <summary>Base of the ports a connector end glues to.</summary>
     [Serializable]
     public abstract class NPort : NDiagramElement
@@ -584,17 +600,12 @@ namespace Nevron.Diagram
         /// <summary>The anchor shape, searched in the owner shape; null if not found.</summary>
         internal NShape AnchorShape
         {
-            get
-            {
-                NShape owner = OwnerShape;
-                return owner == null ? null : owner.FindDescendant(m_oAnchorUniqueId) as NShape;
-            }
+            get { return NIdReference.FindAnchor(OwnerShape, m_oAnchorUniqueId); }
         }
 
         internal override void RemapIds(Hashtable map)
         {
-            if (map.ContainsKey(m_oAnchorUniqueId))
-                m_oAnchorUniqueId = (Guid)map[m_oAnchorUniqueId];
+            m_oAnchorUniqueId = NIdReference.Remap(map, m_oAnchorUniqueId);
         }
 
         #endregion
@@ -637,10 +648,8 @@ namespace Nevron.Diagram
 
         internal override void RemapIds(Hashtable map)
         {
-            if (map.ContainsKey(m_oDefaultInwardPortUniqueId))
-                m_oDefaultInwardPortUniqueId = (Guid)map[m_oDefaultInwardPortUniqueId];
-            if (map.ContainsKey(m_oDefaultOutwardPortUniqueId))
-                m_oDefaultOutwardPortUniqueId = (Guid)map[m_oDefaultOutwardPortUniqueId];
+            m_oDefaultInwardPortUniqueId = NIdReference.Remap(map, m_oDefaultInwardPortUniqueId);
+            m_oDefaultOutwardPortUniqueId = NIdReference.Remap(map, m_oDefaultOutwardPortUniqueId);
         }
 
         #endregion
@@ -709,17 +718,12 @@ namespace Nevron.Diagram
         /// <summary>The anchor shape, searched in the owner shape; null if not found.</summary>
         internal NShape AnchorShape
         {
-            get
-            {
-                NShape owner = OwnerShape;
-                return owner == null ? null : owner.FindDescendant(m_oAnchorUniqueId) as NShape;
-            }
+            get { return NIdReference.FindAnchor(OwnerShape, m_oAnchorUniqueId); }
         }
 
         internal override void RemapIds(Hashtable map)
         {
-            if (map.ContainsKey(m_oAnchorUniqueId))
-                m_oAnchorUniqueId = (Guid)map[m_oAnchorUniqueId];
+            m_oAnchorUniqueId = NIdReference.Remap(map, m_oAnchorUniqueId);
         }
 
         #endregion
@@ -762,8 +766,7 @@ namespace Nevron.Diagram
 
         internal override void RemapIds(Hashtable map)
         {
-            if (map.ContainsKey(m_oDefaultLabelUniqueId))
-                m_oDefaultLabelUniqueId = (Guid)map[m_oDefaultLabelUniqueId];
+            m_oDefaultLabelUniqueId = NIdReference.Remap(map, m_oDefaultLabelUniqueId);
         }
     }
 
@@ -1096,10 +1099,8 @@ namespace Nevron.Diagram
 
         internal override void RemapIds(Hashtable map)
         {
-            if (map.ContainsKey(m_oFromPortUniqueId))
-                m_oFromPortUniqueId = (Guid)map[m_oFromPortUniqueId];
-            if (map.ContainsKey(m_oToPortUniqueId))
-                m_oToPortUniqueId = (Guid)map[m_oToPortUniqueId];
+            m_oFromPortUniqueId = NIdReference.Remap(map, m_oFromPortUniqueId);
+            m_oToPortUniqueId = NIdReference.Remap(map, m_oToPortUniqueId);
         }
 
         #endregion

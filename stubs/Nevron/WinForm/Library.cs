@@ -54,7 +54,6 @@ namespace Nevron.Diagram.WinForm
         readonly VScrollBar m_oScrollBar = new VScrollBar();
         bool m_bMouseDown;
         Point m_oMouseDownPoint;
-        DragDropEffects m_eDragEffect;
 
         internal NLibraryView()
         {
@@ -278,29 +277,21 @@ namespace Nevron.Diagram.WinForm
         #region Event dispatch to the tools
 
         /// <summary>
-        /// Mouse and drag events go to the tools (NView.Dispatch). A release near its press, with
-        /// either button, is also a click (the right one opens the template menu).
+        /// Mouse and drag events go to the tools (NView). A release near its press, with either
+        /// button, is also a click (the right one opens the template menu).
         /// </summary>
         protected override void OnMouseDown(MouseEventArgs e)
         {
-            base.OnMouseDown(e);
             m_bMouseDown = true;
             m_oMouseDownPoint = e.Location;
-            Dispatch(delegate(NTool tool) { return tool.ProcessMouseDown(e); });
-        }
-
-        protected override void OnMouseMove(MouseEventArgs e)
-        {
-            base.OnMouseMove(e);
-            Dispatch(delegate(NTool tool) { return tool.ProcessMouseMove(e); });
+            base.OnMouseDown(e);
         }
 
         protected override void OnMouseUp(MouseEventArgs e)
         {
-            base.OnMouseUp(e);
             bool click = m_bMouseDown && Math.Abs(e.X - m_oMouseDownPoint.X) <= 3 && Math.Abs(e.Y - m_oMouseDownPoint.Y) <= 3;
             m_bMouseDown = false;
-            Dispatch(delegate(NTool tool) { return tool.ProcessMouseUp(e); });
+            base.OnMouseUp(e);
             if (click)
                 Dispatch(delegate(NTool tool) { return tool.ProcessClick(e); });
         }
@@ -311,39 +302,17 @@ namespace Nevron.Diagram.WinForm
             Dispatch(delegate(NTool tool) { return tool.ProcessDoubleClick(e); });
         }
 
-        protected override void OnMouseEnter(EventArgs e)
-        {
-            base.OnMouseEnter(e);
-            Dispatch(delegate(NTool tool) { return tool.ProcessMouseEnter(e); });
-        }
-
         protected override void OnMouseLeave(EventArgs e)
         {
-            base.OnMouseLeave(e);
             m_bMouseDown = false;
-            Dispatch(delegate(NTool tool) { return tool.ProcessMouseLeave(e); });
+            base.OnMouseLeave(e);
         }
 
-        /// <summary>A drag is refused unless a tool accepts it; the effect then holds until the drop.</summary>
-        protected override void OnDragEnter(DragEventArgs e)
-        {
-            base.OnDragEnter(e);
-            e.Effect = DragDropEffects.None;
-            Dispatch(delegate(NTool tool) { return tool.ProcessDragEnter(e); });
-            m_eDragEffect = e.Effect;
-        }
-
-        protected override void OnDragOver(DragEventArgs e)
-        {
-            base.OnDragOver(e);
-            e.Effect = m_eDragEffect;
-        }
-
+        /// <summary>The drop keeps the effect the tools chose on DragEnter.</summary>
         protected override void OnDragDrop(DragEventArgs e)
         {
-            base.OnDragDrop(e);
             e.Effect = m_eDragEffect;
-            Dispatch(delegate(NTool tool) { return tool.ProcessDragDrop(e); });
+            base.OnDragDrop(e);
         }
 
         #endregion

@@ -49,6 +49,8 @@ namespace Nevron.Diagram.WinForm
         Point m_oMousePosition;
         bool m_bMouseKnown;
         Cursor m_oRequestedCursor;
+        /// <summary>The effect the tools chose on DragEnter; it holds until the drop.</summary>
+        internal DragDropEffects m_eDragEffect;
 
         internal NView()
         {
@@ -160,11 +162,6 @@ namespace Nevron.Diagram.WinForm
             m_oRequestedCursor = null;
         }
 
-        void TrackMouse(MouseEventArgs e)
-        {
-            SetMousePosition(e.Location);
-        }
-
         /// <summary>Sets the position GetMousePositionInDevice gives (device).</summary>
         internal void SetMousePosition(Point point)
         {
@@ -172,23 +169,63 @@ namespace Nevron.Diagram.WinForm
             m_bMouseKnown = true;
         }
 
-        /// <summary>Keeps the mouse position for GetMousePositionInDevice.</summary>
+        /// <summary>
+        /// The mouse and drag events both views hand to the tools, once each; a view keeps its
+        /// own state (clicks, cursor) before or after calling these. The mouse position is kept
+        /// for GetMousePositionInDevice.
+        /// </summary>
         protected override void OnMouseDown(MouseEventArgs e)
         {
-            TrackMouse(e);
+            SetMousePosition(e.Location);
             base.OnMouseDown(e);
+            Dispatch(delegate(NTool tool) { return tool.ProcessMouseDown(e); });
         }
 
         protected override void OnMouseMove(MouseEventArgs e)
         {
-            TrackMouse(e);
+            SetMousePosition(e.Location);
             base.OnMouseMove(e);
+            Dispatch(delegate(NTool tool) { return tool.ProcessMouseMove(e); });
         }
 
         protected override void OnMouseUp(MouseEventArgs e)
         {
-            TrackMouse(e);
+            SetMousePosition(e.Location);
             base.OnMouseUp(e);
+            Dispatch(delegate(NTool tool) { return tool.ProcessMouseUp(e); });
+        }
+
+        protected override void OnMouseEnter(EventArgs e)
+        {
+            base.OnMouseEnter(e);
+            Dispatch(delegate(NTool tool) { return tool.ProcessMouseEnter(e); });
+        }
+
+        protected override void OnMouseLeave(EventArgs e)
+        {
+            base.OnMouseLeave(e);
+            Dispatch(delegate(NTool tool) { return tool.ProcessMouseLeave(e); });
+        }
+
+        /// <summary>A drag is refused unless a tool accepts it; DragOver keeps their choice.</summary>
+        protected override void OnDragEnter(DragEventArgs e)
+        {
+            base.OnDragEnter(e);
+            e.Effect = DragDropEffects.None;
+            Dispatch(delegate(NTool tool) { return tool.ProcessDragEnter(e); });
+            m_eDragEffect = e.Effect;
+        }
+
+        protected override void OnDragOver(DragEventArgs e)
+        {
+            base.OnDragOver(e);
+            e.Effect = m_eDragEffect;
+        }
+
+        protected override void OnDragDrop(DragEventArgs e)
+        {
+            base.OnDragDrop(e);
+            Dispatch(delegate(NTool tool) { return tool.ProcessDragDrop(e); });
         }
 
         #endregion
@@ -341,27 +378,25 @@ namespace Nevron.Diagram.WinForm
         Point m_oDownPoint;
         bool m_bDragged;
         bool m_bClickPending;
-        DragDropEffects m_eDragEffect;
         Form m_oFocusThief;
 
+        /// <summary>NView hands the events to the tools; the view adds focus, clicks and the cursor.</summary>
         protected override void OnMouseDown(MouseEventArgs e)
         {
-            base.OnMouseDown(e);
             if (CanFocus && !Focused)
                 Focus();
             m_oDownPoint = e.Location;
             m_bDragged = false;
             m_bClickPending = e.Button == MouseButtons.Left && e.Clicks < 2;
-            Dispatch(delegate(NTool tool) { return tool.ProcessMouseDown(e); });
+            base.OnMouseDown(e);
         }
 
         protected override void OnMouseMove(MouseEventArgs e)
         {
-            base.OnMouseMove(e);
             if (e.Button != MouseButtons.None && (Math.Abs(e.X - m_oDownPoint.X) > 3 || Math.Abs(e.Y - m_oDownPoint.Y) > 3))
                 m_bDragged = true;
             ClearRequestedCursor();
-            Dispatch(delegate(NTool tool) { return tool.ProcessMouseMove(e); });
+            base.OnMouseMove(e);
             NTool active = ActiveTool;
             Cursor cursor = active == null ? null : active.InternalGetCurrentCursor();
             if (cursor == null)
@@ -373,7 +408,6 @@ namespace Nevron.Diagram.WinForm
         protected override void OnMouseUp(MouseEventArgs e)
         {
             base.OnMouseUp(e);
-            Dispatch(delegate(NTool tool) { return tool.ProcessMouseUp(e); });
             if (m_bClickPending && !m_bDragged && e.Button == MouseButtons.Left)
             {
                 m_bClickPending = false;
@@ -387,18 +421,6 @@ namespace Nevron.Diagram.WinForm
             base.OnDoubleClick(e);
             m_bClickPending = false;
             Dispatch(delegate(NTool tool) { return tool.ProcessDoubleClick(e); });
-        }
-
-        protected override void OnMouseEnter(EventArgs e)
-        {
-            base.OnMouseEnter(e);
-            Dispatch(delegate(NTool tool) { return tool.ProcessMouseEnter(e); });
-        }
-
-        protected override void OnMouseLeave(EventArgs e)
-        {
-            base.OnMouseLeave(e);
-            Dispatch(delegate(NTool tool) { return tool.ProcessMouseLeave(e); });
         }
 
         protected override void OnKeyDown(KeyEventArgs e)
@@ -422,25 +444,9 @@ namespace Nevron.Diagram.WinForm
                 e.Handled = true;
         }
 
-        /// <summary>A drag is refused unless a tool accepts it; DragOver keeps their choice.</summary>
-        protected override void OnDragEnter(DragEventArgs e)
-        {
-            base.OnDragEnter(e);
-            e.Effect = DragDropEffects.None;
-            Dispatch(delegate(NTool tool) { return tool.ProcessDragEnter(e); });
-            m_eDragEffect = e.Effect;
-        }
-
-        protected override void OnDragOver(DragEventArgs e)
-        {
-            base.OnDragOver(e);
-            e.Effect = m_eDragEffect;
-        }
-
         protected override void OnDragDrop(DragEventArgs e)
         {
             base.OnDragDrop(e);
-            Dispatch(delegate(NTool tool) { return tool.ProcessDragDrop(e); });
             Invalidate();
         }
 
