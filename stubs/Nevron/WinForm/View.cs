@@ -288,6 +288,8 @@ namespace Nevron.Diagram.WinForm
         readonly NSnapManager m_oSnapManager = new NSnapManager();
         readonly HScrollBar m_oHScroll = new HScrollBar();
         readonly VScrollBar m_oVScroll = new VScrollBar();
+        readonly ToolTip m_oToolTip = new ToolTip();
+        string m_strToolTip;
 
         public NDrawingView()
         {
@@ -403,6 +405,30 @@ namespace Nevron.Diagram.WinForm
                 cursor = RequestedCursor ?? Cursors.Default;
             if (Cursor != cursor)
                 Cursor = cursor;
+            if (e.Button == MouseButtons.None)
+                UpdateToolTip(e.Location);
+        }
+
+        /// <summary>
+        /// Shows the interactivity tooltip of the topmost shape under the mouse, or of the nearest
+        /// of its parents that has one.
+        /// </summary>
+        void UpdateToolTip(Point point)
+        {
+            string text = null;
+            for (INNode node = LastActiveDocumentContentHit(new NPointF(point.X, point.Y), -1, null) as INNode; node != null && string.IsNullOrEmpty(text); node = node.ParentNode)
+            {
+                NModel model = node as NModel;
+                if (model != null && model.Style.InteractivityStyle != null)
+                    text = model.Style.InteractivityStyle.Tooltip.Text;
+            }
+            if (text != m_strToolTip)
+            {
+                m_strToolTip = text;
+                m_oToolTip.Hide(this);
+                if (!string.IsNullOrEmpty(text))
+                    m_oToolTip.Show(text, this, point.X + 12, point.Y + 18);
+            }
         }
 
         protected override void OnMouseUp(MouseEventArgs e)
