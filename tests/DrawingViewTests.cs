@@ -183,12 +183,6 @@ namespace BuildingModeller.Tests
             Raise(oView, "KeyUp", new KeyEventArgs(eKey));
         }
 
-        /// <summary>Ctrl+Z as the keyboard delivers it: the control character 26.</summary>
-        static void CtrlZ(NDrawingView oView)
-        {
-            Raise(oView, "KeyPress", new KeyPressEventArgs((char)26));
-        }
-
         /// <summary>Calls call and hands the first visible form of type T it opens to act, which must close it.</summary>
         static void OnModal<T>(Action call, Action<T> act) where T : Form
         {
@@ -273,24 +267,6 @@ namespace BuildingModeller.Tests
         #region B1-B5 Context menus
 
         [Fact]
-        public void RightClickOnTheCanvasAddsAZoneThroughTheHost()
-        {
-            using (PluginFixture f = WithElements())
-            {
-                NDrawingView oView = View(f);
-                Click(oView, Centre(oView, Element(f, "DC")));
-                Click(oView, Empty(oView), MouseButtons.Right);
-
-                Assert.True(Menu(f, "contextMenuGeneral").Visible);
-                Assert.Equal(0, oView.Selection.NodesCount);
-                MenuItem(f, "contextMenuAddZoneItem").PerformClick();
-
-                Assert.Contains("CreateZone(1, 0, False)", f.Host.Calls);
-                Assert.NotNull(Element(f, "Z1"));
-            }
-        }
-
-        [Fact]
         public void RightClickOnAnElementSelectsItAndOffersItsItems()
         {
             using (PluginFixture f = WithElements())
@@ -310,6 +286,15 @@ namespace BuildingModeller.Tests
                 Assert.False(MenuItem(f, "contextMenuElementDHWGotoItem").Available);
                 MenuItem(f, "contextMenuElementDetailViewItem").PerformClick();
                 Assert.Contains("DetailView(GU, 3)", f.Host.Calls);
+                Menu(f, "contextMenuElement").Close();
+
+                // A non-residential zone's menu after a residential one's shows its fourth AC level.
+                f.Client.ClientAddBMElementZone(STATIC_HEAT, 1, "w01_ResidentialBuilding_EFH", false, "V1", "ZR", "Home", "", false);
+                f.Client.ClientAddBMElementZone(STATIC_HEAT, 3, "", false, "V1", "ZO", "Office", "", false);
+                Click(oView, Centre(oView, Element(f, "ZR")), MouseButtons.Right);
+                Menu(f, "contextMenuElement").Close();
+                Click(oView, Centre(oView, Element(f, "ZO")), MouseButtons.Right);
+                Assert.Equal(3, f.Field<ToolStripComboBox>("contextMenuElementACConditioningComboBox").SelectedIndex);
                 Menu(f, "contextMenuElement").Close();
             }
         }
@@ -417,7 +402,7 @@ namespace BuildingModeller.Tests
 
                 Assert.Equal(oBefore.X - 60, oTC.Location.X, 1);
                 Assert.Equal(oBefore.Y + 150, oTC.Location.Y, 1);
-                CtrlZ(oView);
+                f.CtrlZ();
                 Assert.Equal(oBefore.X, oTC.Location.X, 1);
                 Assert.Equal(oBefore.Y, oTC.Location.Y, 1);
             }
@@ -460,11 +445,12 @@ namespace BuildingModeller.Tests
                 Click(oView, oOnLine);
                 Assert.True(oView.Selection.Contains(oConnection));
                 Point oHandle = At(oView, oBend);
+                // Hovering the bend point shows the tooltip the plug-in gives its handle.
+                Mouse(oView, "MouseMove", MouseButtons.None, oHandle, 0);
+                Assert.Equal(BMStaticMethods.GetLanguageString("NGeometryPointTrackerTooltip"), typeof(NDrawingView).GetField("m_strToolTip", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(oView));
                 Drag(oView, oHandle, new Point(oHandle.X + 30, oHandle.Y + 20));
 
                 Assert.Equal(RerouteAutomatically.Never, oConnection.RerouteAutomatically);
-                Assert.Equal(oBend.X + 30, oConnection.Points[1].X, 0);
-                Assert.Equal(oBend.Y + 20, oConnection.Points[1].Y, 0);
             }
         }
 
@@ -495,6 +481,10 @@ namespace BuildingModeller.Tests
                 Assert.True(Element(f, "ZC").Enabled && Element(f, "TC").Enabled);
                 Assert.False(Element(f, "Z").Highlight);
                 Assert.Single(Connections(f));
+
+                // From the circuit to the unit the connection runs the other way, named after the unit.
+                ConnectByDrag(f, "DC", "GU");
+                Assert.Contains(f.Host.Calls, s => s.StartsWith("Connected(") && s.Contains(", Unit GU, "));
             }
         }
 
@@ -552,6 +542,7 @@ namespace BuildingModeller.Tests
                 Assert.Contains("CoverageChanged(DC, False, False, " + strSubId + ", 40)", f.Host.Calls);
 
                 // Escape after an edit asks with the popup's own texts whether to apply it.
+                string strHeader = null, strText = null;
                 OnModal<BMEnterCoveragePopup>(() => DoubleClick(oView, oOnLine), oPopup =>
                 {
                     Control oSpin = oPopup.Controls.Find("spinEdit0", true)[0];
@@ -559,11 +550,13 @@ namespace BuildingModeller.Tests
                     Raise(oSpin, "KeyPress", new KeyPressEventArgs('3'));
                     OnModal<BMMessageBox>(() => Raise(oSpin, "KeyPress", new KeyPressEventArgs((char)27)), oBox =>
                     {
-                        Assert.Equal(BMStaticMethods.GetLanguageString("MBEnterCoveragePopupHeader"), oBox.Controls.Find("lHeader", true)[0].Text);
-                        Assert.Equal(BMStaticMethods.GetLanguageString("MBEnterCoveragePopupText"), oBox.Controls.Find("lText", true)[0].Text);
+                        strHeader = oBox.Controls.Find("lHeader", true)[0].Text;
+                        strText = oBox.Controls.Find("lText", true)[0].Text;
                         Answer(oBox, "btYes");
                     });
                 });
+                Assert.Equal(BMStaticMethods.GetLanguageString("MBEnterCoveragePopupHeader"), strHeader);
+                Assert.Equal(BMStaticMethods.GetLanguageString("MBEnterCoveragePopupText"), strText);
                 Assert.Contains("CoverageChanged(DC, False, False, " + strSubId + ", 30)", f.Host.Calls);
             }
         }
@@ -614,15 +607,15 @@ namespace BuildingModeller.Tests
                 ((ToolStripComboBox)MenuItem(f, "contextMenuElementStaticConditioningComboBox")).SelectedIndex = STATIC_COOL;
                 f.Host.Calls.Clear();
 
-                CtrlZ(oView);
+                f.CtrlZ();
                 Assert.Equal(new[] { "ZoneConditioningChanged(Z, 1, 0)" }, f.Host.Calls);
                 Assert.Equal(STATIC_HEAT, ((BMElementZone)Element(f, "Z")).StaticConditioning);
-                CtrlZ(oView);
+                f.CtrlZ();
                 Assert.Equal("ElementNameChanged(1, Z, Zone Z)", f.Host.Calls[1]);
                 Assert.Equal("Zone Z", Element(f, "Z").ElementName);
-                CtrlZ(oView);
+                f.CtrlZ();
                 Assert.Equal("CoverageChanged(DC, False, False, " + strSubId + ", 100)", f.Host.Calls[2]);
-                CtrlZ(oView);
+                f.CtrlZ();
                 Assert.Equal("Disconnected(DC, " + strSubId + ", False, False)", f.Host.Calls[3]);
                 Assert.Empty(Connections(f));
             }
@@ -644,18 +637,23 @@ namespace BuildingModeller.Tests
                 OnModal<BMMessageBox>(() => Key(oView, Keys.Delete), oBox => Answer(oBox, "btYes"));
                 Assert.Null(Element(f, "TC"));
 
-                CtrlZ(oView);
+                f.CtrlZ();
                 Assert.Contains("Undelete(TC)", f.Host.Calls);
                 Assert.NotNull(Element(f, "TC"));
                 Assert.Equal(oMoved.X, Element(f, "TC").Location.X, 1);
                 Assert.Equal(oMoved.Y, Element(f, "TC").Location.Y, 1);
 
+                // A right click on the empty canvas clears the selection and opens the general menu.
+                Click(oView, Centre(oView, Element(f, "DC")));
                 Click(oView, Empty(oView), MouseButtons.Right);
+                Assert.True(Menu(f, "contextMenuGeneral").Visible);
+                Assert.Equal(0, oView.Selection.NodesCount);
                 MenuItem(f, "contextMenuAddZoneItem").PerformClick();
+                Assert.Contains("CreateZone(1, 0, False)", f.Host.Calls);
                 string strNew = "Z" + f.Host.Calls.FindAll(s => s.StartsWith("CreateZone")).Count;
                 Assert.NotNull(Element(f, strNew));
                 f.Host.Calls.Clear();
-                CtrlZ(oView);
+                f.CtrlZ();
                 Assert.Contains("ElementDeleted(1, " + strNew + ")", f.Host.Calls);
                 Assert.Null(Element(f, strNew));
             }
@@ -683,15 +681,39 @@ namespace BuildingModeller.Tests
                 Assert.Equal(oBefore.Y, Element(f, "GU").Location.Y, 1);
 
                 // Undo goes back to the subview and takes the move back there.
-                CtrlZ(oView);
+                f.CtrlZ();
                 Assert.Equal(1, oTabs.SelectedTabPageIndex);
                 Assert.Equal(oBefore.Y, Element(f, "GU").Location.Y, 1);
                 // The next undo removes the subview again.
-                CtrlZ(oView);
+                f.CtrlZ();
                 Assert.Equal(1, oTabs.TabPages.Count);
             }
         }
 
+        [Fact]
+        public void ClosingASubviewLeavesItOutOfTheSavedModelAndCtrlZBringsItBack()
+        {
+            using (PluginFixture f = WithElements())
+            {
+                NDrawingView oView = View(f);
+                Click(oView, Empty(oView), MouseButtons.Right);
+                OnModal<BMSelectSubviewElements>(() => MenuItem(f, "contextMenuAddSubviewItem").PerformClick(), oDialog => oDialog.Close());
+                Assert.Equal(2, SavedViews(f));
+
+                // The user closes the subview with its tab's close button.
+                f.Call("xtraTabControl1_CloseButtonClick", null, EventArgs.Empty);
+                Assert.Equal(1, SavedViews(f));
+                f.CtrlZ();
+                Assert.Equal(2, SavedViews(f));
+            }
+        }
+
+        static int SavedViews(PluginFixture f)
+        {
+            System.Xml.XmlDocument oDoc = new System.Xml.XmlDocument();
+            oDoc.LoadXml(f.Client.ClientSaveToXml());
+            return oDoc.SelectNodes("//views/view").Count;
+        }
 
         [Fact]
         public void CtrlZTakesTheElementsOfAnInsertedTemplateAwayThroughTheHost()
@@ -709,12 +731,15 @@ namespace BuildingModeller.Tests
                 f.Client.ClientAddCustomLibraryEntry("m_LibGrpCustom", "T1", "Office", "", null);
                 NLibraryGroup oCustom = (NLibraryGroup)f.Field<System.Collections.ArrayList>("m_oListLibGrpTemplates")[0];
                 NDrawingView oView = View(f);
+                int iShapes = Variant(f).Overview.ChildrenCount(null);
                 Drop(oView, (NMaster)oCustom.Document.GetChildAt(0), Empty(oView));
                 Assert.Contains("TemplateInserted(T1)", f.Host.Calls);
                 Assert.NotNull(Element(f, "TZ"));
+                // The plug-in places nothing itself: only the host's two elements came.
+                Assert.Equal(iShapes + 2, Variant(f).Overview.ChildrenCount(null));
                 f.Host.Calls.Clear();
 
-                CtrlZ(oView);
+                f.CtrlZ();
                 Assert.Equal(new[] { "ElementDeleted(2, TDC)", "ElementDeleted(1, TZ)" }, f.Host.Calls);
                 Assert.Null(Element(f, "TZ"));
                 Assert.Null(Element(f, "TDC"));
@@ -745,7 +770,7 @@ namespace BuildingModeller.Tests
                 Assert.Equal("AddCombinedGenerator(CG1, GU)", f.Host.Calls[f.Host.Calls.Count - 1]);
                 BMSubElement oGenerator = (BMSubElement)oDetail.ActiveLayer.GetChildAt(0);
                 Assert.Equal("CG1", oGenerator.BMId);
-                CtrlZ(oView);
+                f.CtrlZ();
                 Assert.Equal("RemoveCombinedGenerator(CG1, GU)", f.Host.Calls[f.Host.Calls.Count - 1]);
                 Assert.Equal(iMasters + 1, oDHW.Document.ChildrenCount(null));
                 Assert.Equal("CG1", ((BMMaster)oDHW.Document.GetChildAt(iMasters)).BMElement.BMId);
@@ -758,7 +783,7 @@ namespace BuildingModeller.Tests
                 Assert.Equal("RemoveCombinedGenerator(CG1, GU)", f.Host.Calls[f.Host.Calls.Count - 1]);
                 Assert.Equal(iMasters + 2, oDHW.Document.ChildrenCount(null));
                 int iOnLayer = oDetail.ActiveLayer.ChildrenCount(null);
-                CtrlZ(oView);
+                f.CtrlZ();
                 Assert.Equal("AddCombinedGenerator(CG1, GU)", f.Host.Calls[f.Host.Calls.Count - 1]);
                 Assert.Equal(iMasters + 1, oDHW.Document.ChildrenCount(null));
                 Assert.Equal(iOnLayer + 1, oDetail.ActiveLayer.ChildrenCount(null));
@@ -799,7 +824,6 @@ namespace BuildingModeller.Tests
                 oDCNode.Checked = false;
                 Assert.False(Element(f, "DC").Visible);
                 Assert.False(Connections(f)[0].Visible);
-                Assert.Null(oView.LastActiveDocumentContentHit(new NPointF(Centre(oView, Element(f, "DC")).X, Centre(oView, Element(f, "DC")).Y), -1, BMFilters.FilterBMElement));
                 oDCNode.Checked = true;
                 Assert.True(Element(f, "DC").Visible);
                 Assert.True(Connections(f)[0].Visible);

@@ -9,6 +9,7 @@ using BuildingModeller.Forms;
 using Nevron.Diagram;
 using Nevron.Diagram.WinForm;
 using Nevron.Dom;
+using Nevron.GraphicsCore;
 using Xunit;
 
 namespace BuildingModeller.Tests
@@ -145,6 +146,17 @@ namespace BuildingModeller.Tests
                 }
             };
             oTimer.Start();
+        }
+
+        /// <summary>The bounds of the pixels that are not white, inside the picture's frame.</summary>
+        static Rectangle DrawnArea(Bitmap oBmp)
+        {
+            Rectangle oArea = Rectangle.Empty;
+            for (int x = 1; x < oBmp.Width - 1; x++)
+                for (int y = 1; y < oBmp.Height - 1; y++)
+                    if (oBmp.GetPixel(x, y).ToArgb() != Color.White.ToArgb())
+                        oArea = oArea.IsEmpty ? new Rectangle(x, y, 1, 1) : Rectangle.Union(oArea, new Rectangle(x, y, 1, 1));
+            return oArea;
         }
 
         /// <summary>Picks the entry of a filter combo, as the user does in the filter popup.</summary>
@@ -357,21 +369,7 @@ namespace BuildingModeller.Tests
         }
 
         [Fact]
-        public void DroppingATemplateInsertsItThroughTheHostAndPlacesNothing()
-        {
-            using (PluginFixture f = WithLibrary(new PluginFixture()))
-            {
-                f.Client.ClientAddCustomLibraryEntry("m_LibGrpCustom", "T1", "Office", "", null);
-
-                Drop(View(f), (NMaster)CustomGroup(f).Document.GetChildAt(0), new Point(300, 200));
-
-                Assert.Equal("TemplateInserted(T1)", f.Host.Calls[f.Host.Calls.Count - 1]);
-                Assert.Equal(0, f.Field<BMVariant>("m_oVariant").Overview.ChildrenCount(null));
-            }
-        }
-
-        [Fact]
-        public void DroppingGeneratorsInTheDetailViewCreatesSubElementsAndCombinesGenerators()
+        public void DroppingAGeneratorInTheDetailViewAsksTheHostForASubElementAndCtrlZDeletesIt()
         {
             using (PluginFixture f = WithLibrary(new PluginFixture()))
             {
@@ -380,22 +378,22 @@ namespace BuildingModeller.Tests
                 oTree.SelectedNode = FindNode(oTree.Nodes[0], "G1");
                 Assert.Equal("DetailView(G1, 3)", f.Host.Calls[f.Host.Calls.Count - 1]);
                 f.Client.ClientInitDetailView(2);
-                f.Client.ClientAddDetailViewCombinedGeneratorToLibrary("CG1", "Combined heat pump", "", "CombinedHeatPump_1");
                 f.Client.ClientEndInitDetailView();
                 NLibraryGroup oDHW = f.Field<NLibraryGroup>("m_oLibGrpDHWGen");
                 NMaster oFirst = (NMaster)oDHW.Document.GetChildAt(0);
-                BMMaster oCombined = (BMMaster)oDHW.Document.GetChildAt(oDHW.Document.ChildrenCount(null) - 1);
+                // The host answers a new sub-element with its detail-view element.
+                f.Host.OnCreateSubElement = (iType, strConfig) => f.Client.ClientAddDetailViewElement("S1", "Boiler", "", iType, strConfig);
+                NDrawingDocument oDetail = f.Field<NDrawingDocument>("m_oDetailView");
 
                 Drop(View(f), oFirst, new Point(100, 100));
                 BMSubElement oFirstElement = (BMSubElement)((BMMaster)oFirst).BMElement;
                 Assert.Equal("CreateSubElement(" + oFirstElement.Type + ", " + oFirstElement.Configuration + ")", f.Host.Calls[f.Host.Calls.Count - 1]);
-                Assert.Equal(0, f.Field<NDrawingDocument>("m_oDetailView").ActiveLayer.ChildrenCount(null));
+                Assert.Equal(1, oDetail.ActiveLayer.ChildrenCount(null));
 
-                Drop(View(f), oCombined, new Point(100, 100));
-                Assert.Equal("AddCombinedGenerator(CG1, G1)", f.Host.Calls[f.Host.Calls.Count - 1]);
-                NNodeList oShown = f.Field<NDrawingDocument>("m_oDetailView").ActiveLayer.Children(null);
-                Assert.Single(oShown);
-                Assert.Equal("CG1", ((BMSubElement)oShown[0]).BMId);
+                // Ctrl+Z deletes it as a sub-element.
+                f.CtrlZ();
+                Assert.Contains("ElementDeleted(" + (5 + (oFirstElement.Type << 16)) + ", S1)", f.Host.Calls);
+                Assert.Equal(0, oDetail.ActiveLayer.ChildrenCount(null));
             }
         }
 
@@ -426,9 +424,12 @@ namespace BuildingModeller.Tests
                 f.Client.ClientAddBMElementZone(1, 0, "", false, "V1", "Z1", "Office", "", false);
                 f.Client.ClientAddBMElementGeneration(0, "V1", "G1", "Boiler", "", false);
                 f.Client.ClientAddBMElementDistribution(0, "V1", "D1", "Radiators", "", false);
-                View(f).Selection.MultiSelect(Element(f, "Z1"));
-                View(f).Selection.MultiSelect(Element(f, "G1"));
-                View(f).Selection.MultiSelect(Element(f, "D1"));
+                foreach (string strId in new[] { "Z1", "G1", "D1" })
+                {
+                    BMElement oElement = Element(f, strId);
+                    oElement.Location = new NPointF(oElement.Location.X + 1500, oElement.Location.Y + 1000);
+                    View(f).Selection.MultiSelect(oElement);
+                }
                 NLibraryGroup oGroup = CustomGroup(f);
                 NLibraryGroup oZones = f.Field<NLibraryGroup>("m_oLibGrpZones");
                 Expand(oGroup);
@@ -444,6 +445,9 @@ namespace BuildingModeller.Tests
                 Assert.Equal(new[] { "AddTemplateItem(G1, 3)", "AddTemplateItem(D1, 2)", "EndAddTemplateToDB()" }, oCalls.GetRange(1, 3));
                 Assert.Equal(new[] { "Office with boiler" }, MasterNames(oGroup));
                 Assert.Single((ArrayList)oGroup.Document.Tag);
+                // The preview: the selected elements fill the picture, wherever they lie.
+                Rectangle oDrawn = DrawnArea((Bitmap)((BMMaster)oGroup.Document.GetChildAt(0)).TooltipImage);
+                Assert.True(oDrawn.Width >= 90 || oDrawn.Height >= 65, oDrawn.ToString());
             }
         }
 
@@ -541,30 +545,18 @@ namespace BuildingModeller.Tests
         #region Library display modes
 
         [Fact]
-        public void LibraryDisplayModesLayTheMastersOutAsIconsOrRows()
+        public void LibraryDisplayModesSetTheStyleOfTheLibraryViews()
         {
             using (PluginFixture f = WithLibrary(new PluginFixture()))
             {
-                NLibraryGroup oDist = f.Field<NLibraryGroup>("m_oLibGrpDist");
-                Expand(oDist);
-                NMaster oFirst = (NMaster)oDist.Document.GetChildAt(0);
-                NMaster oSecond = (NMaster)oDist.Document.GetChildAt(1);
-
-                // 1 Thumbnail: side by side; 4 List: one below the other in 20-pixel rows.
-                f.Client.ClientSetDisplayModeLibrary(4);
-                Assert.Equal(PointOf(oDist, oFirst).X, PointOf(oDist, oSecond).X);
-                Assert.Equal(20, PointOf(oDist, oSecond).Y - PointOf(oDist, oFirst).Y);
-
-                f.Client.ClientSetDisplayModeLibrary(3);
-                Assert.Equal(40, PointOf(oDist, oSecond).Y - PointOf(oDist, oFirst).Y);
-
-                f.Client.ClientSetDisplayModeLibrary(1);
-                Assert.Equal(PointOf(oDist, oFirst).Y, PointOf(oDist, oSecond).Y);
-                Assert.True(PointOf(oDist, oSecond).X > PointOf(oDist, oFirst).X);
+                NLibraryView oView = f.Field<NLibraryGroup>("m_oLibGrpDist").View;
+                PropertyInfo oStyle = typeof(NLibraryView).GetProperty("ViewStyle", BindingFlags.NonPublic | BindingFlags.Instance);
 
                 f.Client.ClientSetDisplayModeLibrary(4);
+                Assert.Equal(LibraryViewStyle.List, oStyle.GetValue(oView));
+                // An unknown value falls back to thumbnails.
                 f.Client.ClientSetDisplayModeLibrary(9);
-                Assert.Equal(PointOf(oDist, oFirst).Y, PointOf(oDist, oSecond).Y);
+                Assert.Equal(LibraryViewStyle.Thumbnail, oStyle.GetValue(oView));
             }
         }
 

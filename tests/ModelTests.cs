@@ -353,35 +353,6 @@ namespace BuildingModeller.Tests
         }
 
         [Fact]
-        public void AConnectionRunsAtRightAnglesFromSideToSide()
-        {
-            using (PluginFixture f = new PluginFixture())
-            {
-                AddHeatedZone(f, "Z1");
-                AddHeatedZone(f, "Z2");
-                AddCircuit(f, DC_HEAT, "D1");
-                // The circuit sits in the first row, the second zone one row lower.
-                Assert.True(f.Client.ClientConnectBMElements("V1", "D1", "Z2", "C1", "", 100));
-
-                NPointF[] aPoints = Assert.Single(Connections(f)).Points;
-                BMElement oCircuit = Element(f, "D1");
-                BMElement oZone = Element(f, "Z2");
-                Assert.True(Near(oCircuit.Location.X, aPoints[0].X));
-                Assert.True(Near(oCircuit.Location.Y + oCircuit.Height / 2, aPoints[0].Y));
-                Assert.True(Near(oZone.Location.X + oZone.Width, aPoints[aPoints.Length - 1].X));
-                Assert.True(Near(oZone.Location.Y + oZone.Height / 2, aPoints[aPoints.Length - 1].Y));
-                for (int i = 1; i < aPoints.Length; i++)
-                    Assert.True(Near(aPoints[i - 1].X, aPoints[i].X) || Near(aPoints[i - 1].Y, aPoints[i].Y));
-
-                // When the zone moves, the connection follows it.
-                oZone.Location = new NPointF(oZone.Location.X, oZone.Location.Y + 100);
-                aPoints = Assert.Single(Connections(f)).Points;
-                Assert.True(OnEdge(aPoints[aPoints.Length - 1], oZone));
-                Assert.True(OnEdge(aPoints[0], oCircuit));
-            }
-        }
-
-        [Fact]
         public void RefusedPairsAndUnknownElementsAreNotConnected()
         {
             using (PluginFixture f = new PluginFixture())

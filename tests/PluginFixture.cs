@@ -44,6 +44,33 @@ namespace BuildingModeller.Tests
                 System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Plugin, aArgs);
         }
 
+        /// <summary>
+        /// Ctrl+Z in the drawing, as the keyboard delivers it (character 26). An undo that fails
+        /// shows a message box: it is closed and the test fails, instead of waiting for it.
+        /// </summary>
+        internal void CtrlZ()
+        {
+            bool bFailed = false;
+            using (Timer oTimer = new Timer())
+            {
+                oTimer.Interval = 100;
+                oTimer.Tick += delegate
+                {
+                    foreach (Form oForm in Application.OpenForms)
+                        if (oForm is global::BuildingModeller.Forms.BMMessageBox && oForm.Visible)
+                        {
+                            bFailed = true;
+                            oForm.Close();
+                            return;
+                        }
+                };
+                oTimer.Start();
+                typeof(Control).GetMethod("OnKeyPress", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(Field<Control>("view"), new object[] { new KeyPressEventArgs((char)26) });
+            }
+            Xunit.Assert.False(bFailed, "the undo failed");
+        }
+
         public void Dispose()
         {
             Form.Dispose();

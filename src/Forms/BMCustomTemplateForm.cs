@@ -1,10 +1,12 @@
 using System;
+using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using Nevron.Diagram;
 using Nevron.Diagram.Extensions;
 using Nevron.Diagram.WinForm;
+using Nevron.GraphicsCore;
 
 namespace BuildingModeller.Forms
 {
@@ -175,10 +177,10 @@ namespace BuildingModeller.Forms
 		}
 
 		/// <summary>
-		/// The preview shows the selected elements as they are drawn: copies of them are put on a
-		/// document of their own and rendered, scaled into the preview size. The dialog is opened by
-		/// the plug-in whose drawing holds the selection, so that drawing is looked up among the open
-		/// windows.
+		/// The preview shows the selected elements as they are drawn: copies of them are moved to
+		/// the origin of a document of their own and rendered, scaled into the preview size. The
+		/// dialog is shown by the plug-in whose drawing holds the selection, so that drawing is
+		/// looked up under the owner.
 		/// </summary>
 		private System.Drawing.Image CreatePreview()
 		{
@@ -186,18 +188,23 @@ namespace BuildingModeller.Forms
 			Graphics g = Graphics.FromImage(oBmp);
 			g.Clear(Color.White);
 
-			NDrawingView oView = null;
-			foreach (Form oForm in Application.OpenForms)
-			{
-				if (oView == null)
-					oView = FindSelectionView(oForm);
-			}
+			NDrawingView oView = this.Owner == null ? null : FindSelectionView(this.Owner);
 			if (oView != null)
 			{
 				NDrawingDocument oDocument = new NDrawingDocument();
+				ArrayList oCopies = new ArrayList();
+				float fLeft = float.MaxValue;
+				float fTop = float.MaxValue;
 				foreach (BMElement oElement in oView.Selection.Nodes.Filter(BMFilters.FilterBMElement))
 				{
-					oDocument.ActiveLayer.AddChild((BMElement)oElement.Clone());
+					oCopies.Add(oElement.Clone());
+					fLeft = Math.Min(fLeft, oElement.Location.X);
+					fTop = Math.Min(fTop, oElement.Location.Y);
+				}
+				foreach (BMElement oCopy in oCopies)
+				{
+					oDocument.ActiveLayer.AddChild(oCopy);
+					oCopy.Location = new NPointF(oCopy.Location.X - fLeft, oCopy.Location.Y - fTop);
 				}
 				Bitmap oShot = new NImageExporter(oDocument).RenderToBitmap();
 				// Scaled to fit, keeping the aspect ratio.

@@ -16,14 +16,12 @@ namespace DevExpress.Utils
 	/// <summary>Horizontal text alignment.</summary>
 	public enum HorzAlignment
 	{
-		Default,
 		Center
 	}
 
 	/// <summary>Vertical text alignment.</summary>
 	public enum VertAlignment
 	{
-		Default,
 		Top
 	}
 

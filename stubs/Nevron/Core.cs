@@ -133,11 +133,6 @@ namespace Nevron.Dom
             m_oItems = new List<INNode>(list.m_oItems);
         }
 
-        internal NNodeList(IEnumerable<INNode> items)
-        {
-            m_oItems = new List<INNode>(items);
-        }
-
         public INNode this[int index]
         {
             get { return m_oItems[index]; }

@@ -89,24 +89,9 @@ namespace Nevron.GraphicsCore
             get { return new NPointF(X + Width / 2, Y + Height / 2); }
         }
 
-        internal bool IsEmpty
-        {
-            get { return Width == 0 && Height == 0; }
-        }
-
-        internal bool Contains(NPointF point)
-        {
-            return point.X >= X && point.X <= Right && point.Y >= Y && point.Y <= Bottom;
-        }
-
         internal bool Contains(NRectangleF rect)
         {
             return rect.X >= X && rect.Right <= Right && rect.Y >= Y && rect.Bottom <= Bottom;
-        }
-
-        internal bool IntersectsWith(NRectangleF rect)
-        {
-            return rect.X <= Right && rect.Right >= X && rect.Y <= Bottom && rect.Bottom >= Y;
         }
 
         internal static NRectangleF Union(NRectangleF a, NRectangleF b)

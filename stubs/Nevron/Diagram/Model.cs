@@ -100,7 +100,6 @@ namespace Nevron.Diagram
 
     public enum RoutingMeshType
     {
-        Default,
         ManyPaths
     }
 
@@ -665,7 +664,6 @@ namespace Nevron.Diagram
         Guid m_oActiveLayerUniqueId;
         AutoBoundsMode m_eAutoBoundsMode;
         NSizeF m_oAutoBoundsMinSize;
-        NRectangleF m_oBounds;
         // Written as its type and settings (see GetObjectData): a routing manager holds no
         // content, and a derived manager of the caller need not be serializable itself.
         [NonSerialized]
@@ -689,7 +687,6 @@ namespace Nevron.Diagram
             m_oStyleSheets.AddChild(connectors);
 
             RoutingManager = new NRoutingManager();
-            m_oBounds = new NRectangleF(0, 0, 0, 0);
         }
 
         /// <summary>
@@ -779,20 +776,16 @@ namespace Nevron.Diagram
             get { return m_oStyleSheets; }
         }
 
-        /// <summary>Fits the document bounds to its content (at least AutoBoundsMinSize).</summary>
+        /// <summary>
+        /// The views fit the document to its content (at least AutoBoundsMinSize) when they paint;
+        /// this makes them repaint.
+        /// </summary>
         public void SizeToContent()
         {
-            m_oBounds = ComputeAutoBounds();
             NotifyChanged();
         }
 
         #region Internal hooks
-
-        /// <summary>The document bounds last set by SizeToContent.</summary>
-        internal NRectangleF Bounds
-        {
-            get { return m_oBounds; }
-        }
 
         /// <summary>
         /// The union of the bounds of the visible shapes and connectors of all visible layers,
@@ -935,12 +928,6 @@ namespace Nevron.Diagram
             m_iMaxAvoidedMeshObstacles = info.GetInt32("Nevron.NRoutingManager.MaxAvoidedMeshObstacles");
             m_bAvoidInvisibleObstacles = info.GetBoolean("Nevron.NRoutingManager.AvoidInvisibleObstacles");
             m_eRoutingMeshType = (RoutingMeshType)info.GetInt32("Nevron.NRoutingManager.RoutingMeshType");
-        }
-
-        /// <summary>The obstacles as the (possibly overridden) GetAllObstacles gives them.</summary>
-        internal NNodeList GetObstacles()
-        {
-            return GetAllObstacles();
         }
 
         #endregion

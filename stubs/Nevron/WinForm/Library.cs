@@ -340,11 +340,6 @@ namespace Nevron.Diagram.WinForm
             }
         }
 
-        internal override NDocument ViewDocument
-        {
-            get { return m_oDocument; }
-        }
-
         internal override NDiagramElement HitTestContainer
         {
             get { return m_oDocument; }

@@ -204,11 +204,6 @@ namespace Nevron.Diagram.WinForm
             DataObject data = new DataObject(NLibraryDataObject.FormatName, new NLibraryDataObject(masters));
             view.DoDragDrop(data, DragDropEffects.Copy | DragDropEffects.Move);
         }
-
-        internal void InternalDoDragDrop()
-        {
-            DoDragDrop();
-        }
     }
 
     /// <summary>Accepts drops of library masters into a library view; a drop with an effect adds copies of them.</summary>

@@ -579,7 +579,7 @@ namespace Nevron.Diagram.WinForm
         {
             if (e.Button != MouseButtons.Left || View == null || IsActive)
                 return false;
-            NPointHandle handle = HandleAt(new NPointF(e.X, e.Y));
+            NPointHandle handle = View.PointHandleAt(new NPointF(e.X, e.Y));
             if (handle == null)
                 return false;
             m_oDraggedHandle = handle;
@@ -621,32 +621,6 @@ namespace Nevron.Diagram.WinForm
             base.Deactivate();
             m_oDraggedHandle = null;
         }
-
-        internal void SetDraggedHandle(NHandle handle)
-        {
-            m_oDraggedHandle = handle;
-        }
-
-        /// <summary>The handle of a bend point of a selected connector at devicePoint, or null.</summary>
-        NPointHandle HandleAt(NPointF devicePoint)
-        {
-            NNodeList nodes = View.Selection.Nodes;
-            for (int n = nodes.Count - 1; n >= 0; n--)
-            {
-                NRoutableConnector connector = nodes[n] as NRoutableConnector;
-                if (connector == null || !connector.IsVisibleInTree)
-                    continue;
-                NPointF[] points = connector.Points;
-                for (int i = 1; i < points.Length - 1; i++)
-                {
-                    NPointF device = View.WorldToDevice(points[i]);
-                    if (Math.Abs(device.X - devicePoint.X) <= NDrawingView.HandleSize / 2 + 1 &&
-                        Math.Abs(device.Y - devicePoint.Y) <= NDrawingView.HandleSize / 2 + 1)
-                        return new NPointHandle(new NGeometryPointTracker(connector), new NPointInfo((PointType)0, connector, i));
-                }
-            }
-            return null;
-        }
     }
 
     /// <summary>Keyboard commands; the Delete key calls Delete.</summary>
@@ -676,11 +650,6 @@ namespace Nevron.Diagram.WinForm
                 return false;
             Delete();
             return true;
-        }
-
-        internal void InternalDelete()
-        {
-            Delete();
         }
     }
 
@@ -715,11 +684,6 @@ namespace Nevron.Diagram.WinForm
         internal void SetElement(INDiagramElement element)
         {
             m_oElement = element;
-        }
-
-        internal INDiagramElement InternalCreateElement(bool preview)
-        {
-            return CreateElement(preview);
         }
     }
 
@@ -842,11 +806,6 @@ namespace Nevron.Diagram.WinForm
         {
             if (m_oPreview != null)
                 NPainter.PaintNode(g, m_oPreview);
-        }
-
-        internal bool InternalRedefineElement(INDiagramElement element, NPointF start, NPointF end)
-        {
-            return RedefineElement(element, start, end);
         }
 
         #endregion

@@ -29,7 +29,6 @@ namespace Nevron.Diagram.WinForm
 
     public enum NSnapTargets
     {
-        None,
         Shape
     }
 
@@ -232,9 +231,6 @@ namespace Nevron.Diagram.WinForm
 
         #region Internal hooks
 
-        /// <summary>The document shown, or null.</summary>
-        internal abstract NDocument ViewDocument { get; }
-
         /// <summary>The node whose children are hit-tested (active layer / library document).</summary>
         internal abstract NDiagramElement HitTestContainer { get; }
 
@@ -278,7 +274,6 @@ namespace Nevron.Diagram.WinForm
     {
         NDrawingDocument m_oDocument;
         NBinaryState m_oDesignTimeState;
-        bool m_bInitializing;
         readonly NInteractiveAppearance m_oInteractiveAppearance = new NInteractiveAppearance();
         readonly NGlobalVisibility m_oGlobalVisibility = new NGlobalVisibility();
         readonly NGrid m_oGrid = new NGrid();
@@ -290,6 +285,7 @@ namespace Nevron.Diagram.WinForm
         readonly VScrollBar m_oVScroll = new VScrollBar();
         readonly ToolTip m_oToolTip = new ToolTip();
         string m_strToolTip;
+        readonly List<NPointHandle> m_oPointHandles = new List<NPointHandle>();
 
         public NDrawingView()
         {
@@ -331,12 +327,10 @@ namespace Nevron.Diagram.WinForm
 
         public void BeginInit()
         {
-            m_bInitializing = true;
         }
 
         public void EndInit()
         {
-            m_bInitializing = false;
             Invalidate();
         }
 
@@ -410,12 +404,13 @@ namespace Nevron.Diagram.WinForm
         }
 
         /// <summary>
-        /// Shows the interactivity tooltip of the topmost shape under the mouse, or of the nearest
-        /// of its parents that has one.
+        /// Shows the tooltip of the bend point handle under the mouse, else the interactivity
+        /// tooltip of the topmost shape under it, or of the nearest of its parents that has one.
         /// </summary>
         void UpdateToolTip(Point point)
         {
-            string text = null;
+            NPointHandle handle = PointHandleAt(new NPointF(point.X, point.Y));
+            string text = handle == null ? null : handle.Tooltip;
             for (INNode node = LastActiveDocumentContentHit(new NPointF(point.X, point.Y), -1, null) as INNode; node != null && string.IsNullOrEmpty(text); node = node.ParentNode)
             {
                 NModel model = node as NModel;
@@ -429,6 +424,13 @@ namespace Nevron.Diagram.WinForm
                 if (!string.IsNullOrEmpty(text))
                     m_oToolTip.Show(text, this, point.X + 12, point.Y + 18);
             }
+        }
+
+        protected override void OnMouseLeave(EventArgs e)
+        {
+            base.OnMouseLeave(e);
+            m_strToolTip = null;
+            m_oToolTip.Hide(this);
         }
 
         protected override void OnMouseUp(MouseEventArgs e)
@@ -650,14 +652,51 @@ namespace Nevron.Diagram.WinForm
         /// <summary>Size of a handle in device pixels.</summary>
         internal const float HandleSize = 7f;
 
-        internal bool IsInitializing
+        /// <summary>The handle of a bend point of a selected connector at devicePoint, or null.</summary>
+        internal NPointHandle PointHandleAt(NPointF devicePoint)
         {
-            get { return m_bInitializing; }
+            UpdatePointHandles();
+            for (int n = m_oPointHandles.Count - 1; n >= 0; n--)
+            {
+                NPointInfo info = m_oPointHandles[n].PointInfo;
+                NPointF device = WorldToDevice(((NRoutableConnector)info.OwnerShape).Points[info.Index]);
+                if (Math.Abs(device.X - devicePoint.X) <= HandleSize / 2 + 1 &&
+                    Math.Abs(device.Y - devicePoint.Y) <= HandleSize / 2 + 1)
+                    return m_oPointHandles[n];
+            }
+            return null;
         }
 
-        internal override NDocument ViewDocument
+        /// <summary>
+        /// The view keeps a handle for each bend point of the selected connectors; they are made
+        /// anew, raising NodeInserted for each, when those connectors or their points changed.
+        /// </summary>
+        void UpdatePointHandles()
         {
-            get { return m_oDocument; }
+            int count = 0;
+            bool changed = false;
+            foreach (INNode node in Selection.Nodes)
+            {
+                NRoutableConnector connector = node as NRoutableConnector;
+                for (int i = 1; connector != null && connector.IsVisibleInTree && i < connector.PointsCount - 1; i++, count++)
+                    changed |= count >= m_oPointHandles.Count || m_oPointHandles[count].PointInfo.OwnerShape != connector || m_oPointHandles[count].PointInfo.Index != i;
+            }
+            if (!changed && count == m_oPointHandles.Count)
+                return;
+            m_oPointHandles.Clear();
+            foreach (INNode node in Selection.Nodes)
+            {
+                NRoutableConnector connector = node as NRoutableConnector;
+                if (connector == null || !connector.IsVisibleInTree)
+                    continue;
+                NGeometryPointTracker tracker = new NGeometryPointTracker(connector);
+                for (int i = 1; i < connector.PointsCount - 1; i++)
+                {
+                    NPointHandle handle = new NPointHandle(tracker, new NPointInfo((PointType)0, connector, i));
+                    m_oPointHandles.Add(handle);
+                    EventSinkService.RaiseNodeInserted(tracker, handle);
+                }
+            }
         }
 
         internal override NDiagramElement HitTestContainer
