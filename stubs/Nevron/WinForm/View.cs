@@ -384,6 +384,7 @@ namespace Nevron.Diagram.WinForm
             m_oDownPoint = e.Location;
             m_bDragged = false;
             m_bClickPending = e.Button == MouseButtons.Left && e.Clicks < 2;
+            HideToolTip();
             base.OnMouseDown(e);
         }
 
@@ -429,6 +430,12 @@ namespace Nevron.Diagram.WinForm
         protected override void OnMouseLeave(EventArgs e)
         {
             base.OnMouseLeave(e);
+            HideToolTip();
+        }
+
+        /// <summary>A press or leaving the view hides the tooltip; the next hover shows it again.</summary>
+        void HideToolTip()
+        {
             m_strToolTip = null;
             m_oToolTip.Hide(this);
         }
