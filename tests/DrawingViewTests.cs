@@ -807,14 +807,7 @@ namespace BuildingModeller.Tests
                 NDrawingView oView = View(f);
                 ConnectByDrag(f, "DC", "GU");
                 TreeView oTree = f.Field<TreeView>("navigationTree");
-                TreeNode oDCNode = null, oGUNode = null;
-                foreach (TreeNode oNode in AllNodes(oTree.Nodes))
-                {
-                    if (oNode.Tag == Element(f, "DC"))
-                        oDCNode = oNode;
-                    if (oNode.Tag == Element(f, "GU"))
-                        oGUNode = oNode;
-                }
+                TreeNode oDCNode = f.TreeNodeOf("DC"), oGUNode = f.TreeNodeOf("GU");
 
                 oTree.SelectedNode = oDCNode;
                 Assert.Same(Element(f, "DC"), oView.Selection.FirstNode);
@@ -827,16 +820,6 @@ namespace BuildingModeller.Tests
                 oDCNode.Checked = true;
                 Assert.True(Element(f, "DC").Visible);
                 Assert.True(Connections(f)[0].Visible);
-            }
-        }
-
-        static IEnumerable<TreeNode> AllNodes(TreeNodeCollection oNodes)
-        {
-            foreach (TreeNode oNode in oNodes)
-            {
-                yield return oNode;
-                foreach (TreeNode oChild in AllNodes(oNode.Nodes))
-                    yield return oChild;
             }
         }
 

@@ -375,7 +375,7 @@ namespace BuildingModeller.Tests
             {
                 f.Client.ClientAddBMElementGeneration(1, "V1", "G1", "Boiler house", "", false);
                 TreeView oTree = f.Field<TreeView>("navigationTree");
-                oTree.SelectedNode = FindNode(oTree.Nodes[0], "G1");
+                oTree.SelectedNode = f.TreeNodeOf("G1");
                 Assert.Equal("DetailView(G1, 3)", f.Host.Calls[f.Host.Calls.Count - 1]);
                 f.Client.ClientInitDetailView(2);
                 f.Client.ClientEndInitDetailView();
@@ -395,20 +395,6 @@ namespace BuildingModeller.Tests
                 Assert.Contains("ElementDeleted(" + (5 + (oFirstElement.Type << 16)) + ", S1)", f.Host.Calls);
                 Assert.Equal(0, oDetail.ActiveLayer.ChildrenCount(null));
             }
-        }
-
-        static TreeNode FindNode(TreeNode oNode, string strId)
-        {
-            BMElement oElement = oNode.Tag as BMElement;
-            if (oElement != null && oElement.BMId == strId)
-                return oNode;
-            foreach (TreeNode oChild in oNode.Nodes)
-            {
-                TreeNode oFound = FindNode(oChild, strId);
-                if (oFound != null)
-                    return oFound;
-            }
-            return null;
         }
 
         #endregion
@@ -489,7 +475,7 @@ namespace BuildingModeller.Tests
             {
                 f.Client.ClientAddBMElementGeneration(0, "V1", "G1", "Boiler house", "", false);
                 TreeView oTree = f.Field<TreeView>("navigationTree");
-                oTree.SelectedNode = FindNode(oTree.Nodes[0], "G1");
+                oTree.SelectedNode = f.TreeNodeOf("G1");
                 Assert.Equal("DetailView(G1, 3)", f.Host.Calls[f.Host.Calls.Count - 1]);
                 f.Client.ClientInitDetailView(1);
                 f.Client.ClientAddDetailViewElement("S1", "Zone", "", 1, "Zone_1");

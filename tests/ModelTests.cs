@@ -69,27 +69,6 @@ namespace BuildingModeller.Tests
             return ((NColorFillStyle)Marker(oElement).Style.FillStyle).Color;
         }
 
-        /// <summary>The navigation tree node of the element, or null.</summary>
-        static TreeNode TreeNodeOf(PluginFixture f, string strId)
-        {
-            TreeView oTree = f.Field<TreeView>("navigationTree");
-            return oTree.Nodes.Count == 0 ? null : Find(oTree.Nodes[0], strId);
-        }
-
-        static TreeNode Find(TreeNode oNode, string strId)
-        {
-            BMElement oElement = oNode.Tag as BMElement;
-            if (oElement != null && oElement.BMId == strId)
-                return oNode;
-            foreach (TreeNode oChild in oNode.Nodes)
-            {
-                TreeNode oFound = Find(oChild, strId);
-                if (oFound != null)
-                    return oFound;
-            }
-            return null;
-        }
-
         static bool Near(float a, float b)
         {
             return Math.Abs(a - b) < 0.01f;
@@ -172,12 +151,12 @@ namespace BuildingModeller.Tests
                 Assert.Equal("V2", Variant(f).BMId);
                 Assert.Equal("Renamed", Variant(f).Name);
                 Assert.Same(Variant(f), f.Field<NDrawingView>("view").Document);
-                Assert.Null(TreeNodeOf(f, "Z1"));
+                Assert.Null(f.TreeNodeOf("Z1"));
 
                 Assert.True(f.Client.ClientDeleteVariant("V2"));
                 // Deleting the current variant brings the first remaining one back.
                 Assert.Equal("V1", Variant(f).BMId);
-                Assert.NotNull(TreeNodeOf(f, "Z1"));
+                Assert.NotNull(f.TreeNodeOf("Z1"));
                 Assert.False(f.Client.ClientDeleteVariant("V1"));
             }
         }
@@ -219,11 +198,11 @@ namespace BuildingModeller.Tests
                 Assert.True(Near(5 + fRow, Element(f, "D1").Location.Y));
                 Assert.True(Near(5 + 2 * fRow, Element(f, "D2").Location.Y));
 
-                Assert.Equal("DistributionType.Heat", TreeNodeOf(f, "D1").Parent.Tag);
-                Assert.Equal("GenerationType.Heat", TreeNodeOf(f, "G1").Parent.Tag);
-                Assert.Equal("TechnicType.HeatingCoil", TreeNodeOf(f, "T1").Parent.Tag);
-                Assert.Equal("BMElementZone", TreeNodeOf(f, "Z1").Parent.Tag);
-                Assert.Equal("Boiler", TreeNodeOf(f, "G1").Text);
+                Assert.Equal("DistributionType.Heat", f.TreeNodeOf("D1").Parent.Tag);
+                Assert.Equal("GenerationType.Heat", f.TreeNodeOf("G1").Parent.Tag);
+                Assert.Equal("TechnicType.HeatingCoil", f.TreeNodeOf("T1").Parent.Tag);
+                Assert.Equal("BMElementZone", f.TreeNodeOf("Z1").Parent.Tag);
+                Assert.Equal("Boiler", f.TreeNodeOf("G1").Text);
             }
         }
 
@@ -256,7 +235,7 @@ namespace BuildingModeller.Tests
                 Assert.True(f.Client.ClientDeleteBMElement("V1", "D1"));
 
                 Assert.Null(Element(f, "D1"));
-                Assert.Null(TreeNodeOf(f, "D1"));
+                Assert.Null(f.TreeNodeOf("D1"));
                 Assert.Empty(Connections(f));
                 Assert.Equal(Text("PlausibilityZone_4"), Element(f, "Z1").InternalWarningToolTip);
                 Assert.True(Marker(Element(f, "Z1")).Visible);
@@ -282,7 +261,7 @@ namespace BuildingModeller.Tests
                 // In the default model display the label shows the name, the tooltip name and info.
                 Assert.Equal("Radiators", Label(oCircuit));
                 Assert.Equal("Radiators\nGround floor", oCircuit.GetElementShape().Tooltip);
-                Assert.Equal("Radiators", TreeNodeOf(f, "D1").Text);
+                Assert.Equal("Radiators", f.TreeNodeOf("D1").Text);
                 Assert.False(f.Client.ClientChangeElement("V1", "D9", "x", ""));
             }
         }
@@ -606,7 +585,7 @@ namespace BuildingModeller.Tests
                 Assert.Same(oCircuit, oConnection.FromShape);
                 Assert.Same(Element(f, "Z1"), oConnection.ToShape);
                 Assert.Equal("100.0%", Label(oConnection));
-                Assert.NotNull(TreeNodeOf(f, "Z1"));
+                Assert.NotNull(f.TreeNodeOf("Z1"));
 
                 // The loaded model goes on working: a new connection is routed and checked.
                 AddCircuit(f, DC_DHW, "D2");
@@ -650,9 +629,9 @@ namespace BuildingModeller.Tests
                 f.Client.ClientEndResyncWithHost();
 
                 Assert.Null(Element(f, "Z2"));
-                Assert.Null(TreeNodeOf(f, "Z2"));
+                Assert.Null(f.TreeNodeOf("Z2"));
                 Assert.Equal("Office", Element(f, "Z1").ElementName);
-                Assert.Equal("Radiators", TreeNodeOf(f, "D1").Text);
+                Assert.Equal("Radiators", f.TreeNodeOf("D1").Text);
                 Assert.NotNull(Element(f, "G1"));
                 Assert.Equal(2, Connections(f).Length);
                 Assert.Equal("", Element(f, "Z1").InternalWarningToolTip);

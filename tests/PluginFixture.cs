@@ -44,6 +44,26 @@ namespace BuildingModeller.Tests
                 System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Plugin, aArgs);
         }
 
+        /// <summary>The navigation tree node of the element with that id, or null.</summary>
+        internal TreeNode TreeNodeOf(string strId)
+        {
+            return Find(Field<TreeView>("navigationTree").Nodes, strId);
+        }
+
+        static TreeNode Find(TreeNodeCollection oNodes, string strId)
+        {
+            foreach (TreeNode oNode in oNodes)
+            {
+                BMElement oElement = oNode.Tag as BMElement;
+                if (oElement != null && oElement.BMId == strId)
+                    return oNode;
+                TreeNode oFound = Find(oNode.Nodes, strId);
+                if (oFound != null)
+                    return oFound;
+            }
+            return null;
+        }
+
         /// <summary>
         /// Ctrl+Z in the drawing, as the keyboard delivers it (character 26). An undo that fails
         /// shows a message box: it is closed and the test fails, instead of waiting for it.
