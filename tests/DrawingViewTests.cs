@@ -10,6 +10,7 @@ using Nevron.Dom;
 using Nevron.GraphicsCore;
 using BuildingModeller.Forms;
 using Xunit;
+using static BuildingModeller.Tests.PluginFixture;
 
 namespace BuildingModeller.Tests
 {
@@ -134,11 +135,6 @@ namespace BuildingModeller.Tests
             return At(oView, new NPointF(oShape.Location.X + oShape.Width / 2, oShape.Location.Y + oShape.Height / 2));
         }
 
-        static void Raise(Control oControl, string strEvent, EventArgs e)
-        {
-            typeof(Control).GetMethod("On" + strEvent, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(oControl, new object[] { e });
-        }
-
         static void Mouse(NDrawingView oView, string strEvent, MouseButtons eButton, Point oPoint, int iClicks)
         {
             Raise(oView, strEvent, new MouseEventArgs(eButton, iClicks, oPoint.X, oPoint.Y, 0));
@@ -237,21 +233,6 @@ namespace BuildingModeller.Tests
         static Point Empty(NDrawingView oView)
         {
             return new Point(oView.Width / 2, oView.Height - 40);
-        }
-
-        /// <summary>Drags the library master over the view and drops it at oPoint, as the mouse does.</summary>
-        static void Drop(NDrawingView oView, NMaster oMaster, Point oPoint)
-        {
-            NNodeList oMasters = new NNodeList();
-            oMasters.Add(oMaster);
-            object oPayload = Activator.CreateInstance(typeof(NLibraryDataObject), BindingFlags.NonPublic | BindingFlags.Instance,
-                null, new object[] { oMasters }, null);
-            Point oScreen = oView.PointToScreen(oPoint);
-            DragDropEffects eAllowed = DragDropEffects.Copy | DragDropEffects.Move;
-            DragEventArgs e = new DragEventArgs(new DataObject("Library Data Object", oPayload), 0, oScreen.X, oScreen.Y, eAllowed, eAllowed);
-            Raise(oView, "DragEnter", e);
-            Raise(oView, "DragOver", e);
-            Raise(oView, "DragDrop", e);
         }
 
         /// <summary>Connects from and to by dragging from the connector bar of the (selected) from element.</summary>

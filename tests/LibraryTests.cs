@@ -11,6 +11,7 @@ using Nevron.Diagram.WinForm;
 using Nevron.Dom;
 using Nevron.GraphicsCore;
 using Xunit;
+using static BuildingModeller.Tests.PluginFixture;
 
 namespace BuildingModeller.Tests
 {
@@ -62,11 +63,6 @@ namespace BuildingModeller.Tests
             return (NLibraryGroup)f.Field<ArrayList>("m_oListLibGrpTemplates")[0];
         }
 
-        static void Raise(Control oControl, string strEvent, EventArgs e)
-        {
-            typeof(Control).GetMethod("On" + strEvent, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(oControl, new object[] { e });
-        }
-
         /// <summary>The top left point of the view (client coordinates, in steps of 4) where the mouse is over the master.</summary>
         static Point PointOf(NLibraryGroup oGroup, NMaster oMaster)
         {
@@ -89,26 +85,6 @@ namespace BuildingModeller.Tests
             Point oPoint = PointOf(oGroup, oMaster);
             Raise(oGroup.View, "MouseDown", new MouseEventArgs(eButton, 1, oPoint.X, oPoint.Y, 0));
             Raise(oGroup.View, "MouseUp", new MouseEventArgs(eButton, 1, oPoint.X, oPoint.Y, 0));
-        }
-
-        static NLibraryDataObject DataOf(NMaster oMaster)
-        {
-            NNodeList oMasters = new NNodeList();
-            oMasters.Add(oMaster);
-            return (NLibraryDataObject)Activator.CreateInstance(typeof(NLibraryDataObject), BindingFlags.NonPublic | BindingFlags.Instance,
-                null, new object[] { oMasters }, null);
-        }
-
-        /// <summary>Drags the master over the control and drops it at oClientPoint, as the mouse does.</summary>
-        static void Drop(Control oTarget, NMaster oMaster, Point oClientPoint)
-        {
-            DataObject oData = new DataObject("Library Data Object", DataOf(oMaster));
-            Point oScreen = oTarget.PointToScreen(oClientPoint);
-            DragDropEffects eAllowed = DragDropEffects.Copy | DragDropEffects.Move;
-            DragEventArgs e = new DragEventArgs(oData, 0, oScreen.X, oScreen.Y, eAllowed, eAllowed);
-            Raise(oTarget, "DragEnter", e);
-            Raise(oTarget, "DragOver", e);
-            Raise(oTarget, "DragDrop", e);
         }
 
         static string Image(int iWidth, int iHeight)
@@ -178,10 +154,7 @@ namespace BuildingModeller.Tests
 
         static BMElement Element(PluginFixture f, string strId)
         {
-            foreach (BMElement oElement in f.Field<BMVariant>("m_oVariant").Overview.Children(BMFilters.FilterBMElement))
-                if (oElement.BMId == strId)
-                    return oElement;
-            return null;
+            return BMStaticMethods.GetElement(f.Field<BMVariant>("m_oVariant").Overview, strId);
         }
 
         #endregion

@@ -33,10 +33,7 @@ namespace BuildingModeller.Tests
 
         static BMElement Element(PluginFixture f, string strId)
         {
-            foreach (BMElement oElement in Variant(f).Overview.Children(BMFilters.FilterBMElement))
-                if (oElement.BMId == strId)
-                    return oElement;
-            return null;
+            return BMStaticMethods.GetElement(Variant(f).Overview, strId);
         }
 
         static BMConnection[] Connections(PluginFixture f)

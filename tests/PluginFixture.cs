@@ -1,5 +1,9 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
+using Nevron.Diagram;
+using Nevron.Diagram.WinForm;
+using Nevron.Dom;
 
 namespace BuildingModeller.Tests
 {
@@ -44,6 +48,27 @@ namespace BuildingModeller.Tests
                 System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Plugin, aArgs);
         }
 
+        /// <summary>Raises the control's event of that name, as Windows does.</summary>
+        internal static void Raise(Control oControl, string strEvent, EventArgs e)
+        {
+            typeof(Control).GetMethod("On" + strEvent, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(oControl, new object[] { e });
+        }
+
+        /// <summary>Drags the library master over the control and drops it at oClientPoint, as the mouse does.</summary>
+        internal static void Drop(Control oTarget, NMaster oMaster, Point oClientPoint)
+        {
+            NNodeList oMasters = new NNodeList();
+            oMasters.Add(oMaster);
+            object oPayload = Activator.CreateInstance(typeof(NLibraryDataObject), System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance,
+                null, new object[] { oMasters }, null);
+            Point oScreen = oTarget.PointToScreen(oClientPoint);
+            DragDropEffects eAllowed = DragDropEffects.Copy | DragDropEffects.Move;
+            DragEventArgs e = new DragEventArgs(new DataObject("Library Data Object", oPayload), 0, oScreen.X, oScreen.Y, eAllowed, eAllowed);
+            Raise(oTarget, "DragEnter", e);
+            Raise(oTarget, "DragOver", e);
+            Raise(oTarget, "DragDrop", e);
+        }
+
         /// <summary>The navigation tree node of the element with that id, or null.</summary>
         internal TreeNode TreeNodeOf(string strId)
         {
@@ -85,8 +110,7 @@ namespace BuildingModeller.Tests
                         }
                 };
                 oTimer.Start();
-                typeof(Control).GetMethod("OnKeyPress", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                    .Invoke(Field<Control>("view"), new object[] { new KeyPressEventArgs((char)26) });
+                Raise(Field<Control>("view"), "KeyPress", new KeyPressEventArgs((char)26));
             }
             Xunit.Assert.False(bFailed, "the undo failed");
         }

@@ -53,10 +53,7 @@ namespace BuildingModeller.Tests
 
         private static BMElement Element(PluginFixture f, string strId)
         {
-            foreach (BMElement oElement in f.Field<BMVariant>("m_oVariant").ActiveLayer.Children(BMFilters.FilterBMElement))
-                if (oElement.BMId == strId)
-                    return oElement;
-            return null;
+            return BMStaticMethods.GetElement(f.Field<BMVariant>("m_oVariant").ActiveLayer, strId);
         }
 
         /// <summary>Right mouse-down on the empty canvas, as the user does it; true when the general menu opens.</summary>
