@@ -83,6 +83,7 @@ namespace BuildingModeller
 
             Style.StrokeStyle = new NStrokeStyle(1, oBorderColor);
             Style.FillStyle = new NColorFillStyle(oFillColor); 
+            this.Visible = bVisible;
         }
     }
 }

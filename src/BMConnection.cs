@@ -192,10 +192,15 @@ namespace BuildingModeller
         {
             INElement oClone = base.CloneWithNewUniqueId(mapUIds);
             BMConnection oBMClone = oClone as BMConnection;
-            oBMClone.m_oCoverages = new Coverage[this.m_oCoverages.Length];
-            for (int i = 0; i < this.m_oCoverages.Length; i++)
+            if (this.m_oCoverages == null)
+                oBMClone.m_oCoverages = null;
+            else
             {
-                oBMClone.m_oCoverages[i] = (Coverage)this.m_oCoverages[i].Clone();
+                oBMClone.m_oCoverages = new Coverage[this.m_oCoverages.Length];
+                for (int i = 0; i < this.m_oCoverages.Length; i++)
+                {
+                    oBMClone.m_oCoverages[i] = (Coverage)this.m_oCoverages[i].Clone();
+                }
             }
             return oClone;
         }

@@ -194,9 +194,9 @@ namespace BuildingModeller
                 {
                     sMessage += BMStaticMethods.GetLanguageString("PlausibilityDC_1");
                 }
-                // This is an exact float comparison, so shares whose sum rounds to something like
-                // 99.99999 still produce a warning.
-                if (fCoverage != 100)
+                // The sum is rounded to the one decimal the shares are entered with, so 99.99999
+                // counts as 100.
+                if (Math.Round(fCoverage, 1) != 100)
                 {
                     sMessage += BMStaticMethods.GetLanguageString("PlausibilityDC_2");
                 }

@@ -177,8 +177,9 @@ namespace BuildingModeller
             set 
             { 
                 m_oColorFill = value; 
-                // While FillWhite is on, the new colour is stored but not shown.
-                if(!m_bFillWhite)
+                // While FillWhite is on or the shape is disabled, the new colour is stored but not
+                // shown.
+                if(!m_bFillWhite && m_bEnabled)
                 {
                     ((NColorFillStyle)Style.FillStyle).Color = m_oColorFill;
                 }
@@ -191,11 +192,12 @@ namespace BuildingModeller
             set 
             {
             	m_bFillWhite = value;
-            	if(m_bFillWhite)
+            	// A disabled shape keeps its grey fill until it is enabled again.
+            	if(m_bFillWhite && m_bEnabled)
             	{
             		((NColorFillStyle)Style.FillStyle).Color = Color.White;
             	}
-            	else
+            	else if(m_bEnabled)
             	{
             		((NColorFillStyle)Style.FillStyle).Color = m_oColorFill;
             	}

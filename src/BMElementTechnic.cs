@@ -80,8 +80,8 @@ namespace BuildingModeller
         }
 
         /// <summary>
-        /// Warns if there is no outgoing connection, or if incoming shares do not add up to exactly
-        /// 100. The float compare is exact, so 33.3 + 33.3 + 33.4 may not count as 100.
+        /// Warns if there is no outgoing connection, or if incoming shares do not add up to 100.
+        /// The sum is rounded to the one decimal the shares are entered with.
         /// </summary>
         public override bool CheckPlausibility()
         {
@@ -104,7 +104,7 @@ namespace BuildingModeller
                 string strMsg = "";
                 if (oLayer.Children(new FilterBMConnectionByFromID(BMId)).Count == 0)
                     strMsg += BMStaticMethods.GetLanguageString("PlausibilityTC_1"); ;
-                if (fCoverage != 100)
+                if (Math.Round(fCoverage, 1) != 100)
                     strMsg += BMStaticMethods.GetLanguageString("PlausibilityTC_2");
                 // An empty message clears the warning; any text sets it and becomes the tooltip.
                 if (strMsg == "")                                

@@ -378,18 +378,18 @@ namespace BuildingModeller
 
                 #region Warning
 
-                // The checks compare exactly with 100, so totals above 100 warn too. Example: 60 +
-                // 50 = 110 fails the check.
+                // The checks compare with 100 after rounding to the one decimal the shares are
+                // entered with, so totals above 100 warn too. Example: 60 + 50 = 110 fails the check.
                 string ttip = "";
-                if(fVC != 100)
+                if(Math.Round(fVC, 1) != 100)
                     ttip+= BMStaticMethods.GetLanguageString("PlausibilityZone_1");
-                if(fGC !=100)
+                if(Math.Round(fGC, 1) !=100)
                     ttip += BMStaticMethods.GetLanguageString("PlausibilityZone_2");
-                if (fLC != 100 || fSGC != 100)
+                if (Math.Round(fLC, 1) != 100 || Math.Round(fSGC, 1) != 100)
                     ttip += BMStaticMethods.GetLanguageString("PlausibilityZone_3");
-                if (fDC != 100)
+                if (Math.Round(fDC, 1) != 100)
                     ttip += BMStaticMethods.GetLanguageString("PlausibilityZone_4");
-                if (fHC != 100)
+                if (Math.Round(fHC, 1) != 100)
                     ttip += BMStaticMethods.GetLanguageString("PlausibilityZone_5");
 
                 // The critical flag follows whether any message was collected, and the tooltip is
@@ -538,13 +538,12 @@ namespace BuildingModeller
                 BMElementDistribution CheckMe = (BMElementDistribution)(BMElement)oConnectTo;
                 if (this.m_bDHW == true && CheckMe.Type == (int)eBMDistributionTypes.HotWater)
                     return -1;
-                // A static level of 0 returns 0 at once, so the AC rules are reached only for
-                // static levels outside 0–3.
+                // A static level of 0 goes on to the AC rules, like any level outside 1–3.
                 switch (this.StaticConditioning)
                 {
                     
                     case 0:
-                        return 0;
+                        goto default;
                     case 1: // heating
                         if (CheckMe.Type == (int)eBMDistributionTypes.WarmAir)
                             return -1;

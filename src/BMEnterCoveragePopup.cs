@@ -155,6 +155,8 @@ namespace BuildingModeller
 		 		m_oSpinEdits[i].TabIndex = iTabIndex++;
 		 		// All spin edits share one handler, so Enter in any of them applies every row.
 		 		m_oSpinEdits[i].KeyPress += new KeyPressEventHandler(this.spinEdit1_KeyPress);
+		 		// Spin buttons, arrow keys and the mouse wheel change the value without a key press.
+		 		m_oSpinEdits[i].EditValueChanged += new System.EventHandler(this.spinEdit1_EditValueChanged);
 		 		
 		 		
 		 		// labelControl
@@ -289,6 +291,11 @@ namespace BuildingModeller
             // then lists nothing to apply.
             m_bChanged = true;
             
+        }
+
+        private void spinEdit1_EditValueChanged(object sender, System.EventArgs e)
+        {
+            m_bChanged = true;
         }
         #endregion
 

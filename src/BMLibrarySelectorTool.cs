@@ -114,8 +114,9 @@ namespace BuildingModeller
 
         public override bool ProcessMouseLeave(EventArgs e)
         {
-            // Assumes a mouse enter came first; without one the timer is null here.
-            m_oHoverTimer.Stop();
+            // Without a mouse enter first there is no timer to stop.
+            if (m_oHoverTimer != null)
+                m_oHoverTimer.Stop();
             m_oHoverTimer = null;
 
             if (libraryTooltip != null)

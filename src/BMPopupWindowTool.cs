@@ -64,6 +64,7 @@ namespace BuildingModeller
 	
 				// Modal; returns only after the popup closes, which also deactivates this tool.
 				popUp.ShowDialog(); 
+				popUp.Dispose();
 			}
 			
 			
@@ -74,6 +75,7 @@ namespace BuildingModeller
 				
 				coveragePopUp.popUpClosed += new BMEnterCoveragePopup.PopUpClosed(popUp_popUpClosed);
 				coveragePopUp.ShowDialog();
+				coveragePopUp.Dispose();
 			}
 		}
 		

@@ -114,6 +114,9 @@ namespace BuildingModeller
                 // Append parents
                 oParent = new TreeNode(oZone.ElementName);
                 oParent.Tag = oZone;
+                // Residential zones are cooled by house cold circuits.
+                string strCold = (oZone.UtilizationProfile == "w01_ResidentialBuilding_EFH"
+                    || oZone.UtilizationProfile == "w02_ResidentialBuilding_MFH") ? "ResidentialCold" : "Cold";
 
                 // Append heating
                 if (oZone.StaticConditioning == BMElementZone.NONE_DEFINED)
@@ -128,12 +131,12 @@ namespace BuildingModeller
                     oChild = oParent.Nodes.Add(BMStaticMethods.GetLanguageString("SelectSubviewElementsHeat"));
                     oChild.Tag = "Heat";
                     oChild = oParent.Nodes.Add(BMStaticMethods.GetLanguageString("SelectSubviewElementsCold"));
-                    oChild.Tag = "Cold";
+                    oChild.Tag = strCold;
                 }
                 if (oZone.StaticConditioning == BMElementZone.COOL_ONLY)
                 {
                     oChild = oParent.Nodes.Add(BMStaticMethods.GetLanguageString("SelectSubviewElementsCold"));
-                    oChild.Tag = "Cold";
+                    oChild.Tag = strCold;
                 }
 
                 // Append DHW

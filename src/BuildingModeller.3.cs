@@ -310,6 +310,7 @@ namespace BuildingModeller
       {
         form = new PrintPreview(m_oVariant);
         form.ShowDialog(this);
+        form.Dispose();
       }
       catch (System.Drawing.Printing.InvalidPrinterException)
       {
@@ -373,6 +374,7 @@ namespace BuildingModeller
       MemoryStream oStream = new MemoryStream();
       // The image is always encoded as BMP before Base64, whatever format the view uses.
       renderedImage.Save(oStream, ImageFormat.Bmp);
+      renderedImage.Dispose();
       string variantAsStr = Convert.ToBase64String(oStream.ToArray());
       oStream.Close();
       oStream.Dispose();
@@ -454,16 +456,15 @@ namespace BuildingModeller
       // list would make the cast yield null and the Type access throw.
       foreach (BMElement oElementGen in oList)
       {
-        // Only the last element of each type is remembered; if several share type 6 or type 5, all
-        // are removed from the result but only the last of each is put back at the top, so the
-        // others are lost from the returned list.
-        if ((oElementGen as BMElementGeneration).Type == 6)
+        // Only the first element of each type is moved to the top; any further one of type 6 or
+        // type 5 stays in its place in the result.
+        if ((oElementGen as BMElementGeneration).Type == 6 && oElemHeating == null)
         {
           oElemHeating = oElementGen;
           oListResult.Remove(oElemHeating);
           oListFloat.Add(oElemHeating);
         }
-        else if ((oElementGen as BMElementGeneration).Type == 5)
+        else if ((oElementGen as BMElementGeneration).Type == 5 && oElemDHW == null)
         {
           oElemDHW = oElementGen;
           oListResult.Remove(oElemDHW);

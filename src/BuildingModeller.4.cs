@@ -78,9 +78,8 @@ namespace BuildingModeller {
 				// reset the history. Every exit path turns it back on, including the exception
 				// path.
 				BMHistory.AllowAutoReset = false;
-				// A null transaction returns through the try, so auto-reset stays off here. Only
-				// the switch and catch paths re-enable it.
-				if (oUndo == null) return;
+				// A null transaction (nothing to undo) turns it back on before returning.
+				if (oUndo == null) { BMHistory.AllowAutoReset = true; return; }
 				switch (oUndo.Type) {
 					case "Move":
 						UndoMove(oUndo);

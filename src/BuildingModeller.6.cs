@@ -413,10 +413,10 @@ namespace BuildingModeller
           bmvariant.AddView(xe.Attributes["name"].Value);
         }
 
-        // Tab 0 is never removed, only renamed below. With more tabs than subviews, all tabs but
-        // the first are dropped and the next block re-adds them. Example: 3 tabs and 2 subviews
-        // leave 1 tab, then Subviews[1] is added, giving 2 tabs.
-        if(xtraTabControl1.TabPages.Count > bmvariant.Subviews.Length)
+        // Tab 0 is never removed, only renamed below. All tabs but the first are dropped and the
+        // next block re-adds them. Example: 3 tabs and 2 subviews leave 1 tab, then Subviews[1]
+        // is added, giving 2 tabs.
+        if(xtraTabControl1.TabPages.Count > 1)
         {
           for(int i = xtraTabControl1.TabPages.Count-1; i > 0; i--)
           {
@@ -424,8 +424,6 @@ namespace BuildingModeller
           }
         }
         // Subviews are added from index 1 because Subviews[0] belongs to the tab kept at index 0.
-        // This assumes no tabs beyond the first are left at this point. Otherwise tabs would be
-        // appended twice.
         if(xtraTabControl1.TabPages.Count < bmvariant.Subviews.Length)
         {
           for(int i = 1; i < bmvariant.Subviews.Length; i++)
@@ -735,6 +733,7 @@ namespace BuildingModeller
       // popup is open are reported.
       popup.coverageChanged += new BMEnterCoveragePopup.CoverageChanged(BuildingModeller_coverageChanged);
 	      	popup.ShowDialog();
+	      	popup.Dispose();
     }
 
     private void contextMenuConnectionRoutingItem_CheckedChanged(object sender, System.EventArgs e)

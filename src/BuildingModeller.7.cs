@@ -151,6 +151,7 @@ namespace BuildingModeller
 			BMEnterNamePopup oPopup = new BMEnterNamePopup((BMElement)this.m_oContextMenuShape);
 			oPopup.elementNameChanged += new BMEnterNamePopup.ElementNameChanged(this.BuildingModeller_elementNameChanged);			
 			oPopup.ShowDialog();
+			oPopup.Dispose();
 		}
 
 		private void BuildingModeller_subviewElementAdded(BMElement oElement)
@@ -565,6 +566,7 @@ namespace BuildingModeller
 			BMCustomTemplateForm oPopup = new BMCustomTemplateForm();
 			oPopup.customTemplateFormClosed += new BMCustomTemplateForm.CustomTemplateFormClosed(this.BuildingModeller_customTemplateFormClosed);
 			oPopup.ShowDialog(this);
+			oPopup.Dispose();
 		}
 
 		private void BuildingModeller_customTemplateFormClosed(string strName, string strDescription, Image oImg)

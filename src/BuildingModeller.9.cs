@@ -728,6 +728,7 @@ namespace BuildingModeller
 			// The dialog is modal. The checkmarks are rebuilt only after the user has chosen which
 			// elements are visible in the new sub view.
 			oSub.ShowDialog();
+			oSub.Dispose();
 			view.SmartRefresh();
             navigationTree.Nodes[0].Checked = UISetTreeCheckmarks(navigationTree.Nodes[0]);
             m_bUpdateCheckMarks = true;
@@ -753,15 +754,13 @@ namespace BuildingModeller
 				if ( oNode.Tag is BMElement )
 				{
 				    oNode.Checked = (oNode.Tag as BMElement).Visible;
-				    // Each child overwrites the result, so the parent's check state follows the
-				    // last child only, not any of them.
-				    bAnyChecked = oNode.Checked;
+				    bAnyChecked |= oNode.Checked;
 				}
 				else
 				{
 				     // Recursive check of children
 					oNode.Checked = UISetTreeCheckmarks(oNode);
-					bAnyChecked = oNode.Checked;
+					bAnyChecked |= oNode.Checked;
 				}
            	}
             return bAnyChecked;

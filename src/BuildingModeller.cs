@@ -736,7 +736,8 @@ namespace BuildingModeller
             if (oV == null)
                 return false;
 
-            CheckForSingleton(iType);
+            if (CheckForSingleton(iType))
+                return false;
 
             int[] aFilterSet = { 3, 
                                        iType};

@@ -145,6 +145,7 @@ namespace BuildingModeller
 					//
 					switch (iPages)
 					{
+						case 0:
 						case 1:
 							printPreviewControl.Columns = 1;
 							printPreviewControl.Rows    = 1;

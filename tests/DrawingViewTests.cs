@@ -539,6 +539,15 @@ namespace BuildingModeller.Tests
                 Assert.Equal(BMStaticMethods.GetLanguageString("MBEnterCoveragePopupHeader"), strHeader);
                 Assert.Equal(BMStaticMethods.GetLanguageString("MBEnterCoveragePopupText"), strText);
                 Assert.Contains("CoverageChanged(DC, False, False, " + strSubId + ", 30)", f.Host.Calls);
+
+                // A spin button press is an edit too.
+                OnModal<BMEnterCoveragePopup>(() => DoubleClick(oView, oOnLine), oPopup =>
+                {
+                    Control oSpin = oPopup.Controls.Find("spinEdit0", true)[0];
+                    ((DevExpress.XtraEditors.SpinEdit)oSpin).DownButton();
+                    OnModal<BMMessageBox>(() => Raise(oSpin, "KeyPress", new KeyPressEventArgs((char)27)), oBox => Answer(oBox, "btYes"));
+                });
+                Assert.Contains("CoverageChanged(DC, False, False, " + strSubId + ", 29)", f.Host.Calls);
             }
         }
 
@@ -599,6 +608,27 @@ namespace BuildingModeller.Tests
                 f.CtrlZ();
                 Assert.Equal("Disconnected(DC, " + strSubId + ", False, False)", f.Host.Calls[3]);
                 Assert.Empty(Connections(f));
+            }
+        }
+
+        [Fact]
+        public void CtrlZWithNothingToUndoLeavesTheHistoryToBeResetByTheDetailView()
+        {
+            using (PluginFixture f = WithElements())
+            {
+                NDrawingView oView = View(f);
+                f.CtrlZ();
+                OnModal<BMEnterNamePopup>(() => DoubleClick(oView, Centre(oView, Element(f, "Z"))), oPopup => EnterName(oPopup, "Office"));
+                TreeView oTree = f.Field<TreeView>("navigationTree");
+                oTree.SelectedNode = f.TreeNodeOf("GU");
+                f.Client.ClientInitDetailView(2);
+                f.Client.ClientEndInitDetailView();
+                oTree.SelectedNode = oTree.Nodes[0];
+                f.Host.Calls.Clear();
+
+                f.CtrlZ();
+                Assert.Empty(f.Host.Calls);
+                Assert.Equal("Office", Element(f, "Z").ElementName);
             }
         }
 

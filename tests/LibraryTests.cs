@@ -316,6 +316,8 @@ namespace BuildingModeller.Tests
 
                 Raise(oGroup.View, "MouseLeave", EventArgs.Empty);
                 Assert.Null(f.Field<BMTooltip>("m_oLibTooltip"));
+                // A second leave, with no enter between, finds no timer to stop.
+                Raise(oGroup.View, "MouseLeave", EventArgs.Empty);
             }
         }
 

@@ -21,9 +21,9 @@ namespace BuildingModeller.Tests
 
         // Zone conditioning (enumConditioningByStaticSystems / enumAirConditioning) and type codes.
         const int STATIC_NONE = 0, STATIC_HEAT = 1, STATIC_COOL = 2, STATIC_BOTH = 3;
-        const int AC_NONE = 0;
+        const int AC_NONE = 0, AC_HEATING = 2;
         const int DC_HEAT = 0, DC_DHW = 1, DC_COLD = 2, DC_AC_HEAT = 4;
-        const int GU_HEAT = 0, GU_AC = 3;
+        const int GU_HEAT = 0, GU_AC = 3, GU_PV = 6;
         const int TC_HEATING_COIL = 1;
 
         static BMVariant Variant(PluginFixture f)
@@ -200,6 +200,11 @@ namespace BuildingModeller.Tests
                 Assert.Equal("TechnicType.HeatingCoil", f.TreeNodeOf("T1").Parent.Tag);
                 Assert.Equal("BMElementZone", f.TreeNodeOf("Z1").Parent.Tag);
                 Assert.Equal("Boiler", f.TreeNodeOf("G1").Text);
+
+                // A variant holds one PV unit.
+                Assert.True(f.Client.ClientAddBMElementGeneration(GU_PV, "V1", "G2", "PV", "", false));
+                Assert.False(f.Client.ClientAddBMElementGeneration(GU_PV, "V1", "G3", "PV", "", false));
+                Assert.Null(Element(f, "G3"));
             }
         }
 
@@ -325,6 +330,12 @@ namespace BuildingModeller.Tests
                 Assert.Same(Element(f, "Z1"), oConnection.ToShape);
                 Assert.Equal("100.0%", Label(oConnection));
                 Assert.Equal("", Element(f, "Z1").InternalWarningToolTip);
+
+                // A zone conditioned by air alone takes its air heating circuit the same way.
+                Assert.True(f.Client.ClientAddBMElementZone(STATIC_NONE, AC_HEATING, "", false, "V1", "Z2", "Zone Z2", "", false));
+                AddCircuit(f, DC_AC_HEAT, "D2");
+                Assert.True(f.Client.ClientConnectBMElements("V1", "Z2", "D2", "C2", "Air", 100));
+                Assert.Same(Element(f, "D2"), Connections(f)[1].FromShape);
             }
         }
 
@@ -517,6 +528,7 @@ namespace BuildingModeller.Tests
             using (PluginFixture f = new PluginFixture())
             {
                 BuildSmallModel(f);
+                AddCircuit(f, DC_HEAT, "D2");
                 XmlDocument oDoc = new XmlDocument();
                 oDoc.LoadXml(f.Client.ClientSaveToXml());
                 // A second view, in which the circuit sits elsewhere, as a stored model has it.
@@ -546,6 +558,25 @@ namespace BuildingModeller.Tests
                 // The overview shows the first view's position again.
                 Assert.True(Near(oCircuit.ViewData[0].Location.X, oCircuit.Location.X));
                 Assert.False(Near(50, oCircuit.Location.X));
+
+                // Loading other and more views renames and adds tabs, none twice. D2, hidden in
+                // the first view, leaves the branch checked for D1.
+                oView.SetAttribute("name", "Cooling");
+                XmlElement oThird = oDoc.CreateElement("view");
+                oThird.SetAttribute("name", "Hot water");
+                oViews.AppendChild(oThird);
+                foreach (XmlElement oItem in oDoc.SelectNodes("//element|//connection"))
+                {
+                    oItem.AppendChild(oItem.FirstChild.CloneNode(true));
+                    oItem.SetAttribute("viewcount", "3");
+                }
+                ((XmlElement)oDoc.SelectSingleNode("//element[@bmid='D2']").FirstChild).SetAttribute("visible", "0");
+                Assert.True(f.Client.ClientLoadFromXml(oDoc.OuterXml));
+                Assert.Equal(3, oTabs.TabPages.Count);
+                Assert.Equal("Cooling", oTabs.TabPages[1].Text);
+                Assert.Equal("Hot water", oTabs.TabPages[2].Text);
+                Assert.False(Element(f, "D2").Visible);
+                Assert.True(f.TreeNodeOf("D1").Parent.Checked);
             }
         }
 

@@ -189,6 +189,7 @@ namespace BuildingModeller.Forms
 				pMessageBox.lHeader.Location.Y + Convert.ToInt32(szTextSize.Height) + 7);
 
 			szTextSize = g.MeasureString(pMessageBox.lText.Text, pMessageBox.lText.Font, pMessageBox.lText.Width);
+			g.Dispose();
 
 			switch(enumMBButtons)
 			{
@@ -212,10 +213,10 @@ namespace BuildingModeller.Forms
 
 					pMessageBox.btNo.Visible	 = false;
 
-					pMessageBox.m_enumDr_btYes	 = System.Windows.Forms.DialogResult.Yes;
+					pMessageBox.m_enumDr_btYes	 = System.Windows.Forms.DialogResult.OK;
 					pMessageBox.m_enumDr_btCancel	 = System.Windows.Forms.DialogResult.Cancel;
 					pMessageBox.btYes.Text		 = BMStaticMethods.GetLanguageString("btOK");
-					pMessageBox.btCancel.Text	 = BMStaticMethods.GetLanguageString("btNo");
+					pMessageBox.btCancel.Text	 = BMStaticMethods.GetLanguageString("btCancel");
 					pMessageBox.btYes.Location   = new Point(pMessageBox.panelControl1.Width - 140, pMessageBox.btYes.Location.Y);
 					pMessageBox.btCancel.Location= new Point(pMessageBox.panelControl1.Width - 74, pMessageBox.btCancel.Location.Y);
 
@@ -252,7 +253,7 @@ namespace BuildingModeller.Forms
 					pMessageBox.m_enumDr_btYes	 = System.Windows.Forms.DialogResult.Yes;
 					pMessageBox.m_enumDr_btNo	 = System.Windows.Forms.DialogResult.No;
 					pMessageBox.m_enumDr_btCancel= System.Windows.Forms.DialogResult.Cancel;
-					pMessageBox.btYes.Text		 = BMStaticMethods.GetLanguageString("btOK");
+					pMessageBox.btYes.Text		 = BMStaticMethods.GetLanguageString("btYes");
 					pMessageBox.btCancel.Text	 = BMStaticMethods.GetLanguageString("btCancel");
 					pMessageBox.btNo.Text		 = BMStaticMethods.GetLanguageString("btNo");
 					pMessageBox.btYes.Location   = new Point(pMessageBox.panelControl1.Width - 205, pMessageBox.btYes.Location.Y);
@@ -277,6 +278,7 @@ namespace BuildingModeller.Forms
 
 			// Blocks until a button handler or the title bar closes the form.
 			pMessageBox.ShowDialog();
+			pMessageBox.Dispose();
 
 			return pMessageBox.m_enumDr;
 		}
